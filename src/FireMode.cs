@@ -1,0 +1,8 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public enum FireMode {
+	semi,
+	auto
+}

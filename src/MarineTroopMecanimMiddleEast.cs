@@ -1,0 +1,259 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Same cover-and-shoot loop, but driven by legacy Animation clips played by name instead of
+/// Animator bools.
+/// </summary>
+[Serializable]
+public class MarineTroopMecanimMiddleEast : MonoBehaviour
+{
+	private LineRenderer lineRenderer;
+
+	private float counter;
+
+	private float dist;
+
+	public float lineDrawSpeed = 6f;
+
+	private Animator anim;
+
+	private Animation anim1;
+
+	public int enemyHealth;
+
+	public AudioClip Enemy_DieSound;
+
+	private bool DeathSound = true;
+
+	public GameObject bullet;
+
+	public GameObject bulletPosition;
+
+	public GameObject flame;
+
+	public GameObject EnemyDestroy;
+
+	public int bulletSpeed;
+
+	public int zombieActivationDistance = 30;
+
+	public float bulletLifeTime;
+
+	public float attackDist = 5f;
+
+	private float tempspeed;
+
+	public float localSpeed = 4f;
+
+	public Transform player;
+
+	public Transform model;
+
+	private Transform _me;
+
+	public Transform zombieForDist;
+
+	public Transform playerForDist;
+
+	public Transform destPoint;
+
+	public Transform flamePos;
+
+	public Transform raypos;
+
+	private bool isZombieHit;
+
+	private bool isZombieRun;
+
+	[NonSerialized]
+	public static bool isZombieHitPlayer;
+
+	[NonSerialized]
+	public static bool isEnemyHitDown;
+
+	public AudioClip zombieAttack1;
+
+	public AudioClip zombieAttack2;
+
+	private float damage = 0.5f;
+
+	private bool takeCover = true;
+
+	private bool bullet12;
+
+	public void Start()
+	{
+		// anim1 is what the state checks below read. Clips are started through
+		// gameObject.animation.
+		this.anim1 = base.GetComponent<Animation>();
+		this.anim = (Animator)base.GetComponent(typeof(Animator));
+		MarineTroopMecanimMiddleEast.isZombieHitPlayer = false;
+		MarineTroopMecanimMiddleEast.isEnemyHitDown = false;
+		this.enemyHealth = 100;
+		this.player = GameObject.FindWithTag("Player").transform;
+		this.playerForDist = GameObject.FindWithTag("Player").transform;
+		this.tempspeed = this.localSpeed;
+		if (!_me)
+		{
+			_me = transform;
+		}
+	}
+
+	public void Spark()
+	{
+		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.flame, this.flamePos.transform.position, this.flamePos.transform.rotation);
+		UnityEngine.Object.Destroy(gameObject, 0.09f);
+	}
+
+	public void Update()
+	{
+		if (this.enemyHealth <= 0)
+		{
+			if (this.DeathSound)
+			{
+				if (PlayerPrefs.GetString("Sound Status") == "True")
+				{
+					base.audio.PlayOneShot(this.Enemy_DieSound, 20f);
+				}
+				this.DeathSound = false;
+			}
+			// Death is requested every frame while health is zero or below. EnemyDestroy goes 2.5
+			// s later.
+			base.gameObject.animation.Play("Death");
+			UnityEngine.Object.Destroy(this.EnemyDestroy, 2.5f);
+		}
+		// While the Death clip plays, the body is frozen and no walking or shooting runs.
+		if (this.anim1.IsPlaying("Death"))
+		{
+			base.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
+		}
+		else if (!(UnityEngine.Vector3.Distance(this.playerForDist.position, this.zombieForDist.position) > (float)this.zombieActivationDistance))
+		{
+			// The soldier walks only while farther than attackDist from destPoint and the shared
+			// hit-down flag is clear.
+			if (!(UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) <= this.attackDist) && !MarineTroopMecanimMiddleEast.isEnemyHitDown && !this.anim1.IsPlaying("Death"))
+			{
+				this.localSpeed = this.tempspeed;
+				base.rigidbody.constraints = RigidbodyConstraints.None;
+				MarineTroopMecanimMiddleEast.isZombieHitPlayer = false;
+				_me.rotation = UnityEngine.Quaternion.Slerp(_me.rotation, UnityEngine.Quaternion.LookRotation(this.destPoint.position - _me.position), Time.deltaTime * 9f);
+				// Only yaw is kept, so the body stays upright when destPoint is higher or lower.
+				_me.eulerAngles = new Vector3(0f, _me.eulerAngles.y, 0f);
+				UnityEngine.Vector3 vector = _me.TransformDirection(0f, 0f, this.localSpeed);
+				base.rigidbody.MovePosition(new Vector3(base.rigidbody.position.x, base.rigidbody.position.y, base.rigidbody.position.z) + vector * Time.deltaTime);
+				base.gameObject.animation.Play("Walk_Rifle");
+				if (!this.isZombieRun)
+				{
+					this.isZombieRun = true;
+				}
+			}
+			// Inside attackDist, each branch queues the opposite takeCover value 4 s later,
+			// alternating Crouch and Shot_Rifle.
+			if (!(UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) > this.attackDist))
+			{
+				if (this.takeCover)
+				{
+					base.gameObject.animation.Play("Crouch");
+					this.localSpeed = 0f;
+					base.rigidbody.constraints = RigidbodyConstraints.None;
+					this.Invoke("takeCoverFalse", 4f);
+				}
+				else
+				{
+					this.localSpeed = 0f;
+					this.Attack();
+					base.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
+					this.Invoke("takeCoverTrue", 4f);
+				}
+			}
+		}
+	}
+
+	public void takeCoverAnimation()
+	{
+		base.gameObject.animation.Play("Crouch");
+	}
+
+	public void takeCoverTrue()
+	{
+		this.takeCover = true;
+	}
+
+	public void takeCoverFalse()
+	{
+		this.takeCover = false;
+	}
+
+	public void Attack()
+	{
+		_me.rotation = UnityEngine.Quaternion.Slerp(_me.rotation, UnityEngine.Quaternion.LookRotation(this.player.position - _me.position), Time.deltaTime * 9f);
+		_me.eulerAngles = new Vector3(0f, _me.eulerAngles.y, 0f);
+		UnityEngine.Vector3 vector = _me.TransformDirection(0f, 0f, this.localSpeed);
+		base.rigidbody.MovePosition(new Vector3(base.rigidbody.position.x, base.rigidbody.position.y, base.rigidbody.position.z) + vector * Time.deltaTime);
+		this.isZombieRun = false;
+		base.gameObject.animation.Play("Shot_Rifle");
+		// This is checked right after Play, so the shot logic runs in the same frame the clip
+		// starts.
+		if (this.anim1.IsPlaying("Shot_Rifle"))
+		{
+			this.Invoke("Spark", 0.09f);
+			this.bullet12 = true;
+			this.Invoke("delay", 0.8f);
+			UnityEngine.Vector3 vector2 = this.player.transform.position - this.raypos.position;
+			RaycastHit hit = default(RaycastHit);
+			int num = UnityEngine.Random.Range(0, 5);
+			// Only a Player or MainCamera collider on the ray counts. isZombieHit blocks more
+			// sounds until ZombieHitPlayer clears it 0.5 s later.
+			if (Physics.Raycast(this.raypos.position, vector2, out hit) && (hit.collider.tag == "Player" || hit.collider.tag == "MainCamera") && !this.isZombieHit)
+			{
+				this.isZombieHit = true;
+				this.Invoke("ZombieHitPlayer", 0.5f);
+			}
+		}
+	}
+
+	public void delay()
+	{
+		if (this.bullet12)
+		{
+			this.BulletFire();
+			this.bullet12 = false;
+		}
+		// This cancels every other queued delay. Attack queues one per frame, so this gives about
+		// one bullet per 0.8 s.
+		this.CancelInvoke("delay");
+	}
+
+	public void BulletFire()
+	{
+		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.bullet, this.bulletPosition.transform.position, this.bulletPosition.transform.rotation);
+		UnityEngine.Vector3 vector = GameObject.FindWithTag("Player").transform.position - gameObject.transform.position;
+		// vector is not normalized, so force grows with distance to the player. The bullet is
+		// removed after 2 s.
+		gameObject.rigidbody.AddForce(vector * (float)this.bulletSpeed);
+		UnityEngine.Object.Destroy(gameObject.gameObject, 2f);
+	}
+
+	public void ZombieHitPlayer()
+	{
+		// Integer Range excludes the upper bound, so the result is 0 or 1 and each clip is equally
+		// likely.
+		int num = UnityEngine.Random.Range(0, 2);
+		if (num == 0)
+		{
+			base.audio.PlayOneShot(this.zombieAttack1, 2f);
+		}
+		else
+		{
+			base.audio.PlayOneShot(this.zombieAttack2, 2f);
+		}
+		this.isZombieHit = false;
+	}
+
+	public void ReloadAnimStop()
+	{
+		// Clears the flag shared by every instance of this class, letting them walk again.
+		MarineTroopMecanimMiddleEast.isEnemyHitDown = false;
+	}
+}

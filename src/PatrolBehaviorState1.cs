@@ -1,0 +1,8 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public enum PatrolBehaviorState1 {
+	MovingToNextPatrolPoint,
+	WaitingForNextMove
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public enum fireMode {
+	none,
+	semi,
+	auto,
+	burst,
+	launcher
+}
