@@ -37,7 +37,7 @@ public class EnemyHealth : MonoBehaviour
 				}
 				this.DeathSound = false;
 			}
-			this.anim.SetBool("Crouch", true);
+			this.anim.SetBool("Death", true);
 			this.anim.SetBool("Attack", false);
 			this.anim.SetBool("Idle", false);
 			this.anim.SetBool("Move", false);

@@ -204,6 +204,11 @@ public class EnemyMove : MonoBehaviour
 	}
 	}
 
+	public void Spark()
+	{
+		var flash = (GameObject) Instantiate(flame, flamePos.position, flamePos.rotation);
+		Destroy(flash, 0.09f);
+	}
 	public void takeCoverAnimation()
 	{
 		anim.SetBool("Crouch",true);

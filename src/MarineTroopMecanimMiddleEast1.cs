@@ -99,6 +99,8 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 
 	public void Spark()
 	{
+		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.flame, this.flamePos.transform.position, this.flamePos.transform.rotation);
+		UnityEngine.Object.Destroy(gameObject, 0.09f);
 	}
 
 	public void Update()
@@ -120,6 +122,7 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 			this.anim.SetBool("Idle", false);
 			this.anim.SetBool("Move", false);
 			this.anim.SetBool("Crouch", false);
+			UnityEngine.Object.Destroy(this.EnemyDestroy, 2.5f);
 		}
 		if (this.anim.GetBool("Death"))
 		{
@@ -223,8 +226,14 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 			this.Invoke("Spark", 0.09f);
 			this.bullet12 = true;
 			this.Invoke("delay", 0.8f);
+			UnityEngine.Vector3 vector2 = this.player.transform.position - this.raypos.position;
 			RaycastHit hit = default(RaycastHit);
 			int num = UnityEngine.Random.Range(0, 5);
+			if (Physics.Raycast(this.raypos.position, vector2, out hit) && (hit.collider.tag == "Eny" || hit.collider.tag == "MainCamera") && !this.isZombieHit)
+			{
+				this.isZombieHit = true;
+				this.Invoke("ZombieHitPlayer", 0.5f);
+			}
 		}
 	}
 
@@ -232,10 +241,11 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 	{
 		if (this.bullet12)
 		{
+			this.BulletFire();
 			this.bullet12 = false;
 		}
-		// Clears bullet12 and cancels every other queued delay, so the per-frame Invoke in Attack
-		// fires about once per 0.8 s.
+		// Fires once and cancels every other queued delay, so the per-frame Invoke in Attack fires
+		// about once per 0.8 s.
 		this.CancelInvoke("delay");
 	}
 

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts the enemies in sight for group 1.
+/// </summary>
+public class enemylength1 : MonoBehaviour {
+
+	[System.NonSerialized]
+	public static int enemycount;
+}

@@ -1,0 +1,101 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The host's part for the tests: each test starts from an empty scene and builds the objects its
+/// scripts read, as a level's scene would hold them.
+/// </summary>
+public abstract class Host
+{
+	protected static readonly GUISkin Skin = new GUISkin();
+
+	/// <summary>A fresh launch: an empty scene, and every static of the game's scripts at its default.</summary>
+	protected Host()
+	{
+		Engine.Reset();
+		foreach (var type in typeof(Spotter).Assembly.GetTypes())
+			foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!field.IsLiteral && !field.IsInitOnly)
+					field.SetValue(null, field.FieldType.IsValueType ? System.Activator.CreateInstance(field.FieldType) : null);
+	}
+
+	protected static GameObject Make(string name, float x = 0, float z = 0, bool active = true)
+	{
+		var thing = new GameObject(name);
+		thing.transform.position = new Vector3(x, 0, z);
+		thing.SetActive(active);
+		return thing;
+	}
+
+	/// <summary>A soldier's body: collider, rigidbody, legacy animation, animator and audio.</summary>
+	protected static GameObject Body(string name, float x = 0, float z = 0)
+	{
+		var body = Make(name, x, z);
+		body.AddComponent<Collider>();
+		body.AddComponent<Rigidbody>().isKinematic = true;
+		body.AddComponent<Animation>();
+		body.AddComponent<Animator>();
+		body.AddComponent<AudioSource>();
+		return body;
+	}
+
+	/// <summary>Fills the script's empty inspector fields as a scene would: an object, transform, art or clip of the field's name.</summary>
+	protected static T Fill<T>(T script) where T : Component
+	{
+		foreach (var field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (field.GetValue(script) != null) continue;
+			if (field.FieldType == typeof(GameObject)) field.SetValue(script, Make(field.Name));
+			else if (field.FieldType == typeof(Transform)) field.SetValue(script, Make(field.Name).transform);
+			else if (typeof(Texture).IsAssignableFrom(field.FieldType)) field.SetValue(script, new Texture2D(64, 64) { name = field.Name });
+			else if (field.FieldType == typeof(AudioClip)) field.SetValue(script, new AudioClip { name = field.Name });
+			else if (field.FieldType == typeof(GUISkin)) field.SetValue(script, Skin);
+		}
+		return script;
+	}
+
+	protected static T Private<T>(object script, string field)
+	{
+		return (T)script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
+	}
+
+	protected static Drawing Button(GUIStyle style)
+	{
+		return Engine.Drawn.LastOrDefault(d => d.style == style);
+	}
+
+	/// <summary>Clicks the middle of the button last drawn with that style.</summary>
+	protected static void Click(GUIStyle style)
+	{
+		var button = Button(style);
+		Engine.Click(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2);
+	}
+
+	/// <summary>Presses a key for one frame.</summary>
+	protected static void Tap(KeyCode key)
+	{
+		Engine.Press(key);
+		Engine.Step();
+		Engine.Release(key);
+	}
+
+	protected static int Played(AudioSource source, AudioClip clip)
+	{
+		return source.played.Count(c => c == clip);
+	}
+
+	protected static bool Drawn(Texture texture)
+	{
+		return Engine.Drawn.Any(d => d.texture == texture);
+	}
+}
+
+/// <summary>Equal to three decimals.</summary>
+public class Close : System.Collections.Generic.IEqualityComparer<double>
+{
+	public bool Equals(double a, double b) { return System.Math.Abs(a - b) < 1e-3; }
+	public int GetHashCode(double value) { return 0; }
+}
