@@ -117,6 +117,7 @@ public static class Level1
 		var stage = typeof(Spotter).GetField("counter", BindingFlags.Instance | BindingFlags.NonPublic);
 		int shownStage = 0, shownKills = 0;
 		var enabledAt = new float[guards.Length];
+		Engine.Step();
 		Engine.RunUntil(() =>
 		{
 			if (spotter && (int)stage.GetValue(spotter) != shownStage)

@@ -8,7 +8,7 @@ using UnityEngine;
 /// The host's part for the tests: each test starts from an empty scene and builds the objects its
 /// scripts read, as a level's scene would hold them.
 /// </summary>
-public abstract class Host
+public abstract class Host : System.IDisposable
 {
 	protected static readonly GUISkin Skin = new GUISkin();
 
@@ -20,6 +20,12 @@ public abstract class Host
 			foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!field.IsLiteral && !field.IsInitOnly)
 					field.SetValue(null, field.FieldType.IsValueType ? System.Activator.CreateInstance(field.FieldType) : null);
+	}
+
+	/// <summary>No script threw while the test ran.</summary>
+	public void Dispose()
+	{
+		Xunit.Assert.Empty(Engine.Errors);
 	}
 
 	protected static GameObject Make(string name, float x = 0, float z = 0, bool active = true)
@@ -40,6 +46,55 @@ public abstract class Host
 		body.AddComponent<Animator>();
 		body.AddComponent<AudioSource>();
 		return body;
+	}
+
+	protected static GameObject Eny()
+	{
+		var target = Make("Eny", 0, -5);
+		target.tag = "Eny";
+		target.AddComponent<Collider>();
+		return target;
+	}
+
+	static GameObject Prefab(string name)
+	{
+		var prefab = Engine.Prefab(name);
+		prefab.AddComponent<Rigidbody>();
+		return prefab;
+	}
+
+	/// <summary>Adds a soldier's script to its body: the body is what it removes and shoots from, with prefabs for its bullet and flash.</summary>
+	protected static T Soldier<T>(GameObject body, bool enabled = true) where T : MonoBehaviour, new()
+	{
+		var script = body.AddComponent<T>();
+		script.enabled = enabled;
+		var parts = new (string, object)[] { ("EnemyDestroy", body), ("bulletPosition", body), ("raypos", body.transform), ("flamePos", body.transform),
+			("zombieForDist", body.transform), ("bullet", Prefab("bullet")), ("flame", Prefab("flame")) };
+		foreach (var (name, part) in parts) typeof(T).GetField(name)?.SetValue(script, part);
+		return Fill(script);
+	}
+
+	/// <summary>A patrolEnemy1 walking 2 units either side of its body.</summary>
+	protected static patrolEnemy1 Pet(GameObject body)
+	{
+		var pet = body.AddComponent<patrolEnemy1>();
+		pet.speed = 2;
+		pet.target = Make("a", body.transform.position.x, body.transform.position.z - 2).transform;
+		pet.target2 = Make("b", body.transform.position.x, body.transform.position.z + 2).transform;
+		return Fill(pet);
+	}
+
+	/// <summary>Plays the player: each enemy is shot, its enemyHealth set to 0, a second after it is enabled.</summary>
+	protected static bool Shoot(System.Func<bool> done, float maxSeconds, params Behaviour[] enemies)
+	{
+		var seen = new System.Collections.Generic.Dictionary<Behaviour, float>();
+		return Engine.RunUntil(() =>
+		{
+			foreach (var enemy in enemies.Where(e => e && e.enabled))
+				if (!seen.ContainsKey(enemy)) seen[enemy] = Time.time;
+				else if (Time.time - seen[enemy] >= 1f) enemy.GetType().GetField("enemyHealth").SetValue(enemy, 0);
+			return done();
+		}, maxSeconds);
 	}
 
 	/// <summary>Fills the script's empty inspector fields as a scene would: an object, transform, art or clip of the field's name.</summary>
