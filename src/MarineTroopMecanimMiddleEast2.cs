@@ -244,7 +244,7 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 			
 			
 			if (Physics.Raycast (raypos.position, Direction, out hit)) {
-				if (hit.collider.tag == "Player" || hit.collider.tag == "MainCamera") {
+				if (hit.collider.tag == "Eny" || hit.collider.tag == "MainCamera") {
 					
 					
 					// isZombieHit stays set until ZombieHitPlayer runs 0.5 s later, so the attack

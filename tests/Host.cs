@@ -64,14 +64,19 @@ public abstract class Host : System.IDisposable
 	}
 
 	/// <summary>Adds a soldier's script to its body: the body is what it removes and shoots from, with prefabs for its bullet and flash.</summary>
-	protected static T Soldier<T>(GameObject body, bool enabled = true) where T : MonoBehaviour, new()
+	protected static MonoBehaviour Soldier(GameObject body, System.Type type, bool enabled = true)
 	{
-		var script = body.AddComponent<T>();
+		var script = (MonoBehaviour)body.AddComponent(type);
 		script.enabled = enabled;
 		var parts = new (string, object)[] { ("EnemyDestroy", body), ("bulletPosition", body), ("raypos", body.transform), ("flamePos", body.transform),
 			("zombieForDist", body.transform), ("bullet", Prefab("bullet")), ("flame", Prefab("flame")) };
-		foreach (var (name, part) in parts) typeof(T).GetField(name)?.SetValue(script, part);
+		foreach (var (name, part) in parts) type.GetField(name)?.SetValue(script, part);
 		return Fill(script);
+	}
+
+	protected static T Soldier<T>(GameObject body, bool enabled = true) where T : MonoBehaviour
+	{
+		return (T)Soldier(body, typeof(T), enabled);
 	}
 
 	/// <summary>A patrolEnemy1 walking 2 units either side of its body.</summary>
@@ -100,7 +105,7 @@ public abstract class Host : System.IDisposable
 	/// <summary>Fills the script's empty inspector fields as a scene would: an object, transform, art or clip of the field's name.</summary>
 	protected static T Fill<T>(T script) where T : Component
 	{
-		foreach (var field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+		foreach (var field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			if (field.GetValue(script) != null) continue;
 			if (field.FieldType == typeof(GameObject)) field.SetValue(script, Make(field.Name));

@@ -32,6 +32,8 @@ namespace UnityEngine
 		static Vector3? click;
 		static string lastPrinted;
 
+		/// <summary>The scene's game objects, in the order they were made.</summary>
+		public static IReadOnlyList<GameObject> Objects { get { return objects; } }
 		/// <summary>What the GUI drew in the last frame, buttons included.</summary>
 		public static readonly List<Drawing> Drawn = new List<Drawing>();
 		/// <summary>Every Debug.Log and print line.</summary>

@@ -79,9 +79,11 @@ namespace UnityEngine
 		public bool active { get { return activeSelfValue; } set { activeSelfValue = value; } }
 		public void SetActive(bool value) { activeSelfValue = value; }
 
-		public T AddComponent<T>() where T : Component, new()
+		public T AddComponent<T>() where T : Component, new() { return (T)AddComponent(typeof(T)); }
+
+		public Component AddComponent(Type componentType)
 		{
-			var component = new T();
+			var component = (Component)Activator.CreateInstance(componentType);
 			Attach(component);
 			return component;
 		}
