@@ -53,22 +53,31 @@ public class MenuTests : Host
 		Assert.Equal(3, Application.loadedLevel);
 	}
 
-	[Fact]
-	public void ALockedPageShowsTheLockAndAClearedOnePlaysItsLevel()
+	[Theory]
+	[InlineData(1)]
+	[InlineData(2)]
+	[InlineData(3)]
+	[InlineData(4)]
+	public void PageNIsLockedUntilLevelNIsClearedThenPlaysLevel3PlusN(int page)
 	{
 		var menu = Menu();
-		Click(Skin.customStyles[8]);
+		for (int turn = 0; turn < page; turn++)
+		{
+			Click(Skin.customStyles[8]);
+			Engine.Step();
+		}
 		Engine.Step();
-		Engine.Step();
-		Assert.True(Drawn(menu.uLevel2_lock));
+		var art = typeof(levelslection).GetField("uLevel" + (page + 1));
+		var locked = typeof(levelslection).GetField("uLevel" + (page + 1) + "_lock");
+		Assert.True(Drawn((Texture)locked.GetValue(menu)));
 		Assert.Null(Button(Skin.customStyles[9]));
-		PlayerPrefs.SetString("level1cleared", "true");
+		PlayerPrefs.SetString("level" + page + "cleared", "true");
 		Engine.Step();
-		Assert.True(Drawn(menu.uLevel2));
+		Assert.True(Drawn((Texture)art.GetValue(menu)));
 		Click(Skin.customStyles[9]);
 		Engine.Step();
 		Assert.True(Engine.ActivityIndicatorOn);
-		Assert.Equal(4, Application.loadedLevel);
+		Assert.Equal(3 + page, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -134,13 +143,25 @@ public class MenuTests : Host
 		return game;
 	}
 
+	[Theory]
+	[InlineData(2, null)]
+	[InlineData(3, "Level 1 Scene")]
+	[InlineData(4, "Level 2 Scene")]
+	[InlineData(5, "Level 3 Scene")]
+	[InlineData(6, "Level 4 Scene")]
+	[InlineData(7, "Level 5 Scene")]
+	public void EachLevelLogsItsScreen(int level, string screen)
+	{
+		PlayerPrefs.SetInt("dont_reduce_health", 1);
+		Pause(level);
+		Assert.Equal(screen == null ? new string[0] : new[] { "LogScreen " + screen }, GoogleAnalyticsV3.instance.logged);
+		Assert.Equal(0, PlayerPrefs.GetInt("dont_reduce_health"));
+	}
+
 	[Fact]
 	public void EscapePausesAndRResumes()
 	{
-		PlayerPrefs.SetInt("dont_reduce_health", 1);
 		var game = Pause(3);
-		Assert.Contains("LogScreen Level 1 Scene", GoogleAnalyticsV3.instance.logged);
-		Assert.Equal(0, PlayerPrefs.GetInt("dont_reduce_health"));
 		Tap(KeyCode.Escape);
 		Assert.True(GamePlay.isPause);
 		Assert.Equal(0, Time.timeScale);

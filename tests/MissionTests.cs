@@ -18,9 +18,19 @@ public class MissionTests : Host
 		public int Stage { get { return Private<int>(companion, "counter"); } }
 	}
 
-	static Transform[] Targets(int count)
+	/// <summary>Sets the companion's speed and its target, target2 ... fields to stops 10 units apart.</summary>
+	static void Route(MonoBehaviour companion, int stops)
 	{
-		return Enumerable.Range(1, count).Select(i => Make("target" + i, i % 2 * 5, 10 * i).transform).ToArray();
+		companion.GetType().GetField("speed").SetValue(companion, 6f);
+		for (int i = 1; i <= stops; i++)
+			companion.GetType().GetField(i == 1 ? "target" : "target" + i).SetValue(companion, Make("target" + i, i % 2 * 5, 10 * i).transform);
+	}
+
+	/// <summary>A soldier beside each stop, named terror1, terror2 ..., with a disabled attacker and a patrolEnemy1 pet.</summary>
+	static (T[] attackers, patrolEnemy1[] pets) Squad<T>(int count) where T : MonoBehaviour
+	{
+		var bodies = Enumerable.Range(1, count).Select(i => Body("terror" + i, 20, 10 * i)).ToArray();
+		return (bodies.Select(b => Soldier<T>(b, false)).ToArray(), bodies.Select(Pet).ToArray());
 	}
 
 	static Mission Level1()
@@ -37,18 +47,8 @@ public class MissionTests : Host
 		Engine.LoadLevel(4);
 		Eny();
 		var spotter = Body("spotter1").AddComponent<Spotter1>();
-		spotter.speed = 6;
-		var t = Targets(7);
-		spotter.target = t[0]; spotter.target2 = t[1]; spotter.target3 = t[2]; spotter.target4 = t[3];
-		spotter.target5 = t[4]; spotter.target6 = t[5]; spotter.target7 = t[6];
-		var attackers = new patrolEnemy[6];
-		var pets = new patrolEnemy1[6];
-		for (int i = 0; i < 6; i++)
-		{
-			var body = Body("terror" + (i + 1), 20, 10 * (i + 1));
-			attackers[i] = Soldier<patrolEnemy>(body, false);
-			pets[i] = Pet(body);
-		}
+		Route(spotter, 7);
+		var (attackers, pets) = Squad<patrolEnemy>(6);
 		spotter.enemyL1 = attackers[0]; spotter.enemyL1_pet = pets[0];
 		spotter.enemyLl1 = spotter.Patrol2 = attackers[1]; spotter.enemyL2_pet = pets[1];
 		spotter.enemy22 = spotter.Patrol3 = attackers[2]; spotter.enemy3_pet = pets[2];
@@ -74,18 +74,8 @@ public class MissionTests : Host
 		var body = Body("spotter2");
 		var spotter = body.AddComponent<Spotter2>();
 		activation.spotter = spotter;
-		spotter.speed = 6;
-		var t = Targets(8);
-		spotter.target = t[0]; spotter.target2 = t[1]; spotter.target3 = t[2]; spotter.target4 = t[3];
-		spotter.target5 = t[4]; spotter.target6 = t[5]; spotter.target7 = t[6]; spotter.target8 = t[7];
-		var attackers = new patrolEnemy[6];
-		var pets = new patrolEnemy1[6];
-		for (int i = 0; i < 6; i++)
-		{
-			var soldier = Body("terror" + (i + 1), 20, 10 * (i + 1));
-			attackers[i] = Soldier<patrolEnemy>(soldier, false);
-			pets[i] = Pet(soldier);
-		}
+		Route(spotter, 8);
+		var (attackers, pets) = Squad<patrolEnemy>(6);
 		spotter.Attack_1_Eny = attackers[0]; spotter.Attack_2_Eny = attackers[1]; spotter.Attack_3_Eny = attackers[2];
 		spotter.Attack_4_Eny = attackers[3]; spotter.Attack_5_Eny = attackers[4]; spotter.Attack_6_Eny = attackers[5];
 		spotter.Petrol1_Eny = pets[0]; spotter.Petrol2_Eny = pets[1]; spotter.Petrol3_Eny = pets[2];
@@ -108,18 +98,8 @@ public class MissionTests : Host
 		Engine.LoadLevel(7);
 		Eny();
 		var spotter = Body("spotter12").AddComponent<Spotter12>();
-		spotter.speed = 6;
-		var t = Targets(8);
-		spotter.target = t[0]; spotter.target2 = t[1]; spotter.target3 = t[2]; spotter.target4 = t[3];
-		spotter.target5 = t[4]; spotter.target6 = t[5]; spotter.target7 = t[6]; spotter.target8 = t[7];
-		var attackers = new patrolEnemy4[7];
-		var pets = new patrolEnemy1[7];
-		for (int i = 0; i < 7; i++)
-		{
-			var soldier = Body("terror" + (i + 1), 20, 10 * (i + 1));
-			attackers[i] = Soldier<patrolEnemy4>(soldier, false);
-			pets[i] = Pet(soldier);
-		}
+		Route(spotter, 8);
+		var (attackers, pets) = Squad<patrolEnemy4>(7);
 		spotter.terror1 = pets[0]; spotter.terror2 = pets[1]; spotter.terror3 = pets[2]; spotter.terror4 = pets[3];
 		spotter.terror5 = pets[4]; spotter.terror6 = pets[5]; spotter.terror7 = pets[6];
 		spotter.terror11 = attackers[0]; spotter.terror22 = attackers[1]; spotter.terror33 = attackers[2];
