@@ -113,6 +113,24 @@ public class EnemyTests : Host
 		Assert.Equal(2, Count("bullet(Clone)"));
 	}
 
+	[Theory]
+	[InlineData("EnemyMove1", 3, 1, 0.02)]
+	[InlineData("patrolEnemy", 4, 2, 0.02)]
+	[InlineData("patrolEnemy", 5, 2, 0.02)]
+	[InlineData("patrolEnemy4", 7, 2.2, 0.02)]
+	[InlineData("patrolEnemy4", 6, 10, 0.85)]
+	public void AHitLowersTheHealthOfItsLevel(string script, int level, double cost, double seconds)
+	{
+		Engine.LoadLevel(level);
+		Enlist(script);
+		SniperScript.counter = 0;
+		Func<double> health = level == 3 ? () => Spotter.playerHealth : level == 4 ? () => Spotter1.playerHealth
+			: level == 5 ? () => Spotter2.enemyHealth : () => Spotter12.playerHealth;
+		double before = health();
+		Engine.Run((float)seconds);
+		Assert.Equal(-cost, health() - before, 3);
+	}
+
 	[Fact]
 	public void TheGrenadeThrowerThrowsAtMostEvery4Seconds()
 	{

@@ -134,6 +134,11 @@ public class MissionTests : Host
 		Assert.Equal("true", PlayerPrefs.GetString("level1cleared"));
 		Assert.Equal(5, kills.countt);
 		Assert.True(Spotter.playerHealth < 1000);
+		var spotter = global::Level1.spotter;
+		Assert.True(spotter.cam5.activeSelf && !spotter.cam.activeSelf && !spotter.fps.activeSelf);
+		Assert.All(new[] { spotter.indi, spotter.indi1, spotter.indi2, spotter.indi3, spotter.indi4 }, i => Assert.True(i.activeSelf));
+		Assert.All(new[] { spotter.light1, spotter.light2, spotter.light3, spotter.light4, spotter.light5, spotter.cam1, spotter.cam4 },
+			o => Assert.False(o.activeSelf));
 	}
 
 	[Fact]
