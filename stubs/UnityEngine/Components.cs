@@ -12,9 +12,6 @@ namespace UnityEngine
 		FreezePositionX = 2,
 		FreezePositionY = 4,
 		FreezePositionZ = 8,
-		FreezeRotationX = 16,
-		FreezeRotationY = 32,
-		FreezeRotationZ = 64,
 		FreezePosition = 14,
 		FreezeRotation = 112,
 		FreezeAll = 126
@@ -96,7 +93,7 @@ namespace UnityEngine
 	/// <summary>Legacy clips by name; a blank placeholder clip keeps playing once started.</summary>
 	public class Animation : Behaviour
 	{
-		public string playing;
+		string playing;
 
 		public bool Play(string animation) { playing = animation; return true; }
 		public bool IsPlaying(string name) { return playing == name; }

@@ -41,8 +41,7 @@ namespace UnityEngine
 		/// <summary>Exceptions thrown by scripts' messages; the frame went on.</summary>
 		public static readonly List<string> Errors = new List<string>();
 		public static bool ActivityIndicatorOn;
-		public static AndroidActivityIndicatorStyle ActivityIndicatorStyle;
-		public static int Frame { get; private set; }
+		static int Frame;
 
 		/// <summary>Empties the scene and puts time, input, settings and the GUI back as at launch.</summary>
 		public static void Reset()

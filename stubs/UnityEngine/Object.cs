@@ -29,8 +29,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public override string ToString() { return name; }
-
 		/// <summary>Removes the object at the end of the frame in which t scaled seconds have passed.</summary>
 		public static void Destroy(Object obj, float t = 0f)
 		{
@@ -61,8 +59,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 		public Transform transform { get; }
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name) : this(name, true) { }
 
@@ -130,9 +126,9 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public override string name { get { return gameObject.name; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }

@@ -14,7 +14,7 @@ namespace UnityEngine
 		internal const float fixedDeltaTime = 0.02f;
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, A = 97, F = 102, R = 114, Mouse0 = 323 }
+	public enum KeyCode { Escape = 27, Space = 32, F = 102, R = 114 }
 
 	/// <summary>Keys, axes and acceleration as the host sets them.</summary>
 	public static class Input
@@ -78,11 +78,11 @@ namespace UnityEngine
 		public static int height { get; internal set; } = 720;
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+	public enum AndroidActivityIndicatorStyle { Large = 0 }
 
 	public static class Handheld
 	{
-		public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { Engine.ActivityIndicatorStyle = style; }
+		public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
 		public static void StartActivityIndicator() { Engine.ActivityIndicatorOn = true; }
 	}
 
