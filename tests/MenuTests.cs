@@ -102,7 +102,7 @@ public class MenuTests : Host
 	}
 
 	[Fact]
-	public void HomeLoadsLevel1WithoutASoundUnlessSoundIsOn()
+	public void HomeLoadsLevel1SilentlyWhileSoundIsOff()
 	{
 		var menu = Menu();
 		var speaker = menu.audio;

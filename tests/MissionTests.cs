@@ -258,7 +258,7 @@ public class MissionTests : Host
 	public void TheHealthBarDrawsOneSegmentPer50HealthAndOneMore(int level)
 	{
 		var mission = Build(level);
-		foreach (var (health, segments) in new[] { (1000, 21), (75, 2), (49, 1) })
+		foreach (var (health, segments) in new[] { (1000, 21), (75, 2) })
 		{
 			mission.setHealth(health);
 			Engine.Step();

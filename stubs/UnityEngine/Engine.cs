@@ -41,7 +41,7 @@ namespace UnityEngine
 		/// <summary>Exceptions thrown by scripts' messages; the frame went on.</summary>
 		public static readonly List<string> Errors = new List<string>();
 		public static bool ActivityIndicatorOn;
-		static int Frame;
+		static int frame;
 
 		/// <summary>Empties the scene and puts time, input, settings and the GUI back as at launch.</summary>
 		public static void Reset()
@@ -67,7 +67,7 @@ namespace UnityEngine
 			Time.timeScale = 1f;
 			Time.time = 0f;
 			Time.deltaTime = 0f;
-			Frame = 0;
+			frame = 0;
 			GUI.skin = null;
 			GUI.depth = 0;
 			GUI.color = Color.white;
@@ -125,7 +125,7 @@ namespace UnityEngine
 		/// <summary>One frame: Start, FixedUpdate and physics, Update, Invokes and coroutines, OnGUI, then destroys and a level load.</summary>
 		public static void Step(float frameTime = FrameTime)
 		{
-			Frame++;
+			frame++;
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach (var script in Scripts())
@@ -248,7 +248,7 @@ namespace UnityEngine
 			}
 			object current = coroutine.routine.Current;
 			coroutine.waitingFor = current as AsyncOperation;
-			coroutine.resumeFrame = Frame + 1;
+			coroutine.resumeFrame = frame + 1;
 			coroutine.resumeAt = current is WaitForSeconds wait ? Time.time + wait.seconds : 0f;
 			return true;
 		}
@@ -259,7 +259,7 @@ namespace UnityEngine
 			{
 				if (coroutine.waitingFor != null) continue;
 				if (coroutine.owner.destroyed) coroutines.Remove(coroutine);
-				else if (Frame >= coroutine.resumeFrame && Time.time >= coroutine.resumeAt && !Advance(coroutine))
+				else if (frame >= coroutine.resumeFrame && Time.time >= coroutine.resumeAt && !Advance(coroutine))
 					coroutines.Remove(coroutine);
 			}
 		}
