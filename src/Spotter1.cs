@@ -579,7 +579,7 @@ public class Spotter1 : MonoBehaviour {
 		
 		// The pause controls stay hidden once any of these level scripts reports a pass or a game
 		// over.
-		if(isPause && !Spotter.pass && !pass && !snipermove2.pass && !enemylength.pass && !Spotter12.pass && !Spotter.isGameOver && !patrolEnemy2.fail && !isGameOver  && !Spotter2.isGameOver && !Spotter12.isGameOver)
+		if(!isPause && !Spotter.pass && !pass && !snipermove2.pass && !enemylength.pass && !Spotter12.pass && !Spotter.isGameOver && !patrolEnemy2.fail && !isGameOver  && !Spotter2.isGameOver && !Spotter12.isGameOver)
 		{
 			if(GUI.Button(new Rect(SW *0.9f , SH * 0.01f , SH * 0.108f , SH * 0.108f),texPause,guiSkin.customStyles[0])){
 				isPause = true;

@@ -205,6 +205,18 @@ public class MissionTests : Host
 		Assert.Equal(1, PlayerPrefs.GetInt("Level5Completed"));
 	}
 
+	[Fact]
+	public void Level2sOwnPauseButtonAndEscapePauseIt()
+	{
+		var spotter = (Spotter1)Build(2).companion;
+		Assert.NotNull(Engine.Drawn.LastOrDefault(d => d.texture == spotter.texPause));
+		Tap(KeyCode.Escape);
+		Assert.True(Spotter1.isPause);
+		Assert.Equal(0, Time.timeScale);
+		Engine.Step();
+		Assert.False(Drawn(spotter.texPause));
+	}
+
 	public static readonly TheoryData<int> Levels = new TheoryData<int> { 1, 2, 3, 5 };
 
 	[Theory]
