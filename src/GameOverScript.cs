@@ -14,20 +14,15 @@ public class GameOverScript : MonoBehaviour {
 	public GameObject spoter;
 	
 	bool death_adss;
-	/// <summary>
-	/// Screen size is read once, so a later resolution or orientation change leaves the layout
-	/// stale.
-	/// </summary>
-	public GameOverScript() {
-		SW = Screen.width;
-		SH = Screen.height;
-	}
-	
 	// Use this for initialization
 	public virtual void Start () {
 	// Static flags outlive scene loads, so each one is reset here or the new scene would open
 	// already failed.
 	death_adss=true;
+	// Screen size is read once, so a later resolution or orientation change leaves the layout
+	// stale.
+	SW = Screen.width;
+	SH = Screen.height;
 	SniperScript.attack=false;
 	Time.timeScale = 1;
 	Spotter.isGameOver = false;
@@ -62,6 +57,7 @@ spoter.SetActive(false);
 		
 		if(GUI.Button(new Rect(SW * 0.5f, SH * 0.45f, SW * 0.32f, SH * 0.1f), "", guiSkin.customStyles[15])) {
 			Application.LoadLevel(1);
+			Time.timeScale = 1;
 			AudioListener.volume=1;
 			if(PlayerPrefs.GetString("SoundOn")=="True") audio.PlayOneShot(buttonClick, 2);
 		}

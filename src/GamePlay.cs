@@ -16,18 +16,13 @@ public class GamePlay : MonoBehaviour {
 	[System.NonSerialized]
 public static bool isPause = false;
 	
-	/// <summary>
-	/// Screen size is captured once; layout rects scale from these values.
-	/// </summary>
-	public GamePlay() {
-		SW = Screen.width;
-		SH = Screen.height;
-	}
-	
 	// Use this for initialization
 	public virtual void Start () {
 	// Re-enables enemy damage at the start of every level.
 	PlayerPrefs.SetInt("dont_reduce_health",0);
+	// Screen size is captured once; layout rects scale from these values.
+	SW = Screen.width;
+	SH = Screen.height;
 	SniperScript.attack=false;
  isPause = false;
 
@@ -84,6 +79,7 @@ public static bool isPause = false;
 
 		if(GUI.Button(new Rect(SW * 0.615f, SH * 0.45f, SW * 0.25f, SH * 0.08f), "", guiSkin.customStyles[12])) {
 			Application.LoadLevel(1);
+			Time.timeScale = 1;
 			AudioListener.volume=1;
 			if(PlayerPrefs.GetString("SoundOn")=="True") audio.PlayOneShot(buttonClick, 2);
 			

@@ -128,8 +128,9 @@ public class Spotter : MonoBehaviour {
 		anim = GetComponent(typeof (Animator)) as Animator;
 		anim1 = GetComponent<Animation>();
 		if (!_me) _me = transform;
-		// Health bar sizes use the screen size captured in the constructor. btnHealthX is based on
-		// height, not width.
+		// Health bar sizes use the screen size read here. btnHealthX is based on height, not width.
+		SW = Screen.width;
+		SH  = Screen.height;
 		btnHealthWidth = SW * 0.332f;
 		btnHealthHeight  = SH * 0.043f;
 		btnHealthX = SH * 0.13f;
@@ -464,16 +465,6 @@ public class Spotter : MonoBehaviour {
 	public Texture texPause;
 	public static bool isGameOver;
 	
-	
-	/// <summary>
-	/// Screen size is read once, when the object is constructed. Later resolution changes are not
-	/// picked up.
-	/// </summary>
-	public Spotter()
-	{
-		SW = Screen.width;
-		SH  = Screen.height;
-	}
 	
 	public  void OnGUI()
     {

@@ -113,8 +113,8 @@ public class Spotter1 : MonoBehaviour {
 	private float newBarWidth;
 	public Texture clockBG;
 	public Texture clockFG;
-	private float SW = Screen.width;
-	private float SH = Screen.height;
+	private float SW;
+	private float SH;
 	private float clockBGWidth;
 	public float currentHealth;
 	public float clockFGMaxWidth;
@@ -185,8 +185,9 @@ public class Spotter1 : MonoBehaviour {
 		anim = (Animator)GetComponent (typeof(Animator));
 		if (!_me) _me = transform ;
 
-		// SW and SH are read once when the object is created, so later resolution changes do not
-		// resize these.
+		// SW and SH are read once here, so later resolution changes do not resize these.
+		SW = Screen.width;
+		SH = Screen.height;
 		btnHealthWidth = SW * 0.332f;
 		btnHealthHeight = SH * 0.043f;
 		btnHealthX = SH * 0.13f;
@@ -407,6 +408,7 @@ public class Spotter1 : MonoBehaviour {
 			}
 			if(enemy4_pet == null)
 			{
+				light44.SetActive(false);
 				light55.SetActive(true);
 				cam4.SetActive(false);
 				cam.SetActive(true);
@@ -452,7 +454,7 @@ public class Spotter1 : MonoBehaviour {
 			}
 			if(enemy4 == null)
 			{
-				light55.SetActive(true);
+				light55.SetActive(false);
 				light66.SetActive(true);
 				cam5.SetActive(false);
 				cam.SetActive(true);
@@ -498,6 +500,7 @@ public class Spotter1 : MonoBehaviour {
 			{	
 				cam6.SetActive(false);
 				cam.SetActive(true);
+				SniperScript.counter = 0;
 				counter = 7;
 				rigidbody.isKinematic = false;
 			}

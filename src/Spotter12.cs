@@ -141,6 +141,8 @@ public class Spotter12 : MonoBehaviour {
 		playerHealth = 1000;
 		currentHealth = 100;
 		clockFGMaxWidth = clockFG.width;
+		SW = Screen.width;
+		SH = Screen.height;
 		btnHealthWidth = SW * 0.332f;
 		btnHealthHeight = SH * 0.043f;
 		btnHealthX = SH * 0.13f;
@@ -461,11 +463,10 @@ public class Spotter12 : MonoBehaviour {
 	public Texture clockBG;
 	public Texture clockFG;
 	/// <summary>
-	/// Field initializers run when the component is created, so these hold the screen size from
-	/// that moment only.
+	/// Start reads the screen size, so these hold the size from that moment only.
 	/// </summary>
-	float SW = Screen.width;
-	float SH = Screen.height;
+	float SW;
+	float SH;
 	float clockBGWidth;
 	public float currentHealth;
 	public float clockFGMaxWidth;

@@ -169,18 +169,12 @@ public int Countertrack;
 	[System.NonSerialized]
 	public static bool isGameOver = false;
 	
-/// <summary>
-/// SW and SH are read once at construction, and every GUI rect in this class scales from them.
-/// </summary>
 public Spotter2()
 {
 	
 	localSpeed = 4.0F;
 	counter = 1;
 	DeathSound = true;
-	
-	SW = Screen.width;
-	SH = Screen.height;
 
 }
 
@@ -189,6 +183,9 @@ private object start_attack_bool;
 public virtual void Start()
 {
 	start_attack_bool = false;
+	// SW and SH are read once here, and every GUI rect in this class scales from them.
+	SW = Screen.width;
+	SH = Screen.height;
 	
 	// The base bar width is 33.2% of screen width.
 	btnHealthWidth = SW*0.332f;
@@ -490,7 +487,7 @@ if(counter == 3 && target3_bool == false)
 					Petrol3_Eny.enabled = false;
 				
 	cam3.SetActive(true);
- cam.SetActive(true);
+ cam.SetActive(false);
  
 		Eny3_Indi.SetActive(true);
 		
@@ -547,7 +544,7 @@ if(counter == 4 && target4_bool == false)
 					Petrol4_Eny.enabled = false;
 				
 	cam4.SetActive(true);
- cam.SetActive(true);
+ cam.SetActive(false);
 
 		Eny4_Indi.SetActive(true);
 		

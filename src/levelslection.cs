@@ -11,10 +11,9 @@ public class levelslection : MonoBehaviour {
 	public int loadValue = 1;
 	public float loadTime;
 	/// <summary>
-	/// Screen size is read once when the component is created, and every rect below scales from
-	/// that size.
+	/// Screen size is read once at Start, and every rect below scales from that size.
 	/// </summary>
-	float SH = Screen.height, SW = Screen.width;
+	float SH, SW;
 	public GUISkin skins;
 	public int counter;
 	public Texture LevelLocked;
@@ -50,6 +49,7 @@ public class levelslection : MonoBehaviour {
 	void Start () 
 	{
 		PlayerPrefs.SetInt("menuscene",0);
+		SH = Screen.height; SW = Screen.width;
 		counter = 0;
 		PlayerPrefs.SetInt("LoadLevel",1);
 		Debug.Log(PlayerPrefs.GetInt("LoadFromLevelSelection"));

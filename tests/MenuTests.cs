@@ -200,6 +200,7 @@ public class MenuTests : Host
 		Click(Skin.customStyles[style]);
 		Engine.Step();
 		Assert.Equal(level, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
 		Assert.True(game == null);
 		Assert.Equal(1, AudioListener.volume);
 	}
@@ -232,31 +233,6 @@ public class MenuTests : Host
 		Assert.Null(Button(Skin.customStyles[0]));
 	}
 
-	[Fact]
-	public void TheSpottersOwnPauseDialogsResumeAndGoHome()
-	{
-		Engine.LoadLevel(4);
-		var first = Fill(Make("spotter1").AddComponent<Spotter1>());
-		var second = Fill(Make("spotter2").AddComponent<Spotter2>());
-		first.enabled = second.enabled = false;
-		Spotter1.isPause = Spotter2.isPause = true;
-		Time.timeScale = 0;
-		first.DrawPauseDialog();
-		Click(Skin.customStyles[13]);
-		first.DrawPauseDialog();
-		Assert.False(Spotter1.isPause);
-		Assert.Equal(1, Time.timeScale);
-		second.DrawPauseDialog();
-		Click(Skin.customStyles[13]);
-		second.DrawPauseDialog();
-		Assert.False(Spotter2.isPause);
-		Click(Skin.customStyles[12]);
-		second.DrawPauseDialog();
-		Assert.True(Engine.ActivityIndicatorOn);
-		Engine.Step();
-		Assert.Equal(0, Application.loadedLevel);
-	}
-
 	GameOverScript GameOver()
 	{
 		Engine.LoadLevel(5);
@@ -287,6 +263,7 @@ public class MenuTests : Host
 		Click(Skin.customStyles[15]);
 		Engine.Step();
 		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

@@ -217,6 +217,28 @@ public class MissionTests : Host
 		Assert.False(Drawn(spotter.texPause));
 	}
 
+	[Theory]
+	[InlineData(2)]
+	[InlineData(3)]
+	public void TheSpottersOwnPauseDialogsResumeAndGoHome(int level)
+	{
+		var spotter = Build(level).companion;
+		var paused = spotter.GetType().GetField("isPause");
+		Action dialog = () => spotter.GetType().GetMethod("DrawPauseDialog").Invoke(spotter, null);
+		paused.SetValue(null, true);
+		Time.timeScale = 0;
+		dialog();
+		Click(Skin.customStyles[13]);
+		dialog();
+		Assert.False((bool)paused.GetValue(null));
+		Assert.Equal(1, Time.timeScale);
+		Click(Skin.customStyles[12]);
+		dialog();
+		Assert.True(Engine.ActivityIndicatorOn);
+		Engine.Step();
+		Assert.Equal(0, Application.loadedLevel);
+	}
+
 	public static readonly TheoryData<int> Levels = new TheoryData<int> { 1, 2, 3, 5 };
 
 	[Theory]

@@ -196,10 +196,16 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Errors.Add(e.InnerException.ToString());
-				Console.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + script.GetType().Name + "." + name + ")");
+				Report(e.InnerException, script.GetType().Name + "." + name);
 			}
 			return true;
+		}
+
+		/// <summary>Prints a script's exception, as Unity does, and keeps it for the host.</summary>
+		internal static void Report(Exception e, string where)
+		{
+			Errors.Add(e.ToString());
+			Console.WriteLine(e.GetType().Name + ": " + e.Message + " (" + where + ")");
 		}
 
 		internal static void QueueInvoke(MonoBehaviour script, string method, float delay)

@@ -3,6 +3,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -79,7 +81,12 @@ namespace UnityEngine
 
 		public Component AddComponent(Type componentType)
 		{
-			var component = (Component)Activator.CreateInstance(componentType);
+			// As in Unity, the object exists even when its constructor throws; the error is printed.
+			var component = (Component)RuntimeHelpers.GetUninitializedObject(componentType);
+			Screen.constructing = true;
+			try { componentType.GetConstructor(Type.EmptyTypes).Invoke(component, null); }
+			catch (TargetInvocationException e) { Engine.Report(e.InnerException, componentType.Name + " constructor"); }
+			finally { Screen.constructing = false; }
 			Attach(component);
 			return component;
 		}

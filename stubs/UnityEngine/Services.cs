@@ -11,7 +11,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		/// <summary>Scaled seconds since the start.</summary>
 		public static float time { get; internal set; }
-		internal const float fixedDeltaTime = 0.02f;
+		public const float fixedDeltaTime = 0.02f;
 	}
 
 	public enum KeyCode { Escape = 27, Space = 32, F = 102, R = 114 }
@@ -74,8 +74,17 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 1280;
-		public static int height { get; internal set; } = 720;
+		internal static bool constructing;
+		static int widthValue = 1280, heightValue = 720;
+		public static int width { get { return Read(widthValue, "width"); } internal set { widthValue = value; } }
+		public static int height { get { return Read(heightValue, "height"); } internal set { heightValue = value; } }
+
+		/// <summary>Unity refuses the screen size to a script's constructor and field initialisers.</summary>
+		static int Read(int value, string member)
+		{
+			if (constructing) throw new InvalidOperationException("get_" + member + " is not allowed to be called from a MonoBehaviour constructor (or instance field initializer), call it in Awake or Start instead.");
+			return value;
+		}
 	}
 
 	public enum AndroidActivityIndicatorStyle { Large = 0 }
