@@ -205,6 +205,7 @@ public class EnemyGernade : MonoBehaviour {
 		// Random.Range with int arguments excludes the upper bound, so 0 and 1 are picked with
 		// equal chance.
 		int randomZomb = Random.Range(0,2);
+		if(PlayerPrefs.GetString("Sound Status")=="True")
 		if(randomZomb == 0)
 			GetComponent<AudioSource>().PlayOneShot(zombieAttack1,2.0f);
 		else

@@ -282,6 +282,7 @@ public class EnemyMove : MonoBehaviour
 	{
 		// Integer Range excludes the max, so 0 or 1 picks either clip.
 		int rs = Random.Range(0,2);
+		if(PlayerPrefs.GetString("Sound Status")=="True")
 		if(rs==0)
 			audio.PlayOneShot(zombieAttack1,2);
 		else

@@ -72,18 +72,15 @@ public static bool fail               ;
 	counter = 1;
 	// Health always restarts at 100, whatever the Inspector holds.
 	enemyHealth = 100;
-	// Runs only when player was assigned in the Inspector; it is then swapped for the object
-	// tagged "Eny".
-	if(player != null) {
-		player = GameObject.FindWithTag("Eny").transform;
-		playerForDist= GameObject.FindWithTag("Eny").transform;
-	}
+	// Whatever the Inspector holds, player is the object tagged "Eny".
+	player = GameObject.FindWithTag("Eny").transform;
+	playerForDist= GameObject.FindWithTag("Eny").transform;
 	if(!_me) _me = transform;
 }
 	public virtual void Update() {
 
-	// The dead branch takes priority over the health check, and Attack runs only when neither
-	// applies.
+	// The dead branch takes priority over the health check, and Attack runs here only when
+	// neither applies and sniper mode is off; the sniper branch below attacks while it is on.
 	if(ActionCamBullet.dead) 
 		{
 			if(lastgui!=null){
@@ -103,6 +100,7 @@ public static bool fail               ;
 		    	      // Stores a flag of 1, not the running count.
 		    	      PlayerPrefs.SetInt("kills",1);
 			             
+			if(PlayerPrefs.GetString("Sound Status")=="True")
 			audio.PlayOneShot(Enemy_DieSound, 20f);
 			
 			DeathSound = false;}
@@ -112,6 +110,7 @@ public static bool fail               ;
 			{
 			kills.countt++;
 		    	      PlayerPrefs.SetInt("kills",1);
+			if(PlayerPrefs.GetString("Sound Status")=="True")
 			audio.PlayOneShot(Enemy_DieSound, 20f);
 			DeathSound = false;
 		}
@@ -119,7 +118,7 @@ public static bool fail               ;
 		 Destroy(EnemyDestroy, 1.5f);
 
 		}
-else {
+else if(!object.Equals(SniperScript.counter, 1)) {
 
 		Attack();
 		}
@@ -177,8 +176,8 @@ public virtual void takeCoverAnimation() {
 					       	
 							if(hit.collider.tag == "Eny" || hit.collider.tag=="MainCamera") {
 								// Any nonzero "dont_reduce_health" disables damage; the hit costs
-								// 1 health per frame while the ray keeps landing.
-								if(PlayerPrefs.GetInt("dont_reduce_health")==0) Spotter.playerHealth -= 1;
+								// 1 health per physics step of time while the ray keeps landing.
+								if(PlayerPrefs.GetInt("dont_reduce_health")==0) Spotter.playerHealth -= 1 * Time.deltaTime / Time.fixedDeltaTime;
 								// Latch limits the attack sound to one every 0.5 s.
 								if(!isZombieHit) {
 									isZombieHit = true;
@@ -219,6 +218,7 @@ CancelInvoke("delay");
 		
 		// Integer Range excludes the max, so 0 or 1 with even odds.
 		int zombieAttack = Random.Range(0, 2);
+		if(PlayerPrefs.GetString("Sound Status")=="True")
 		if(zombieAttack == 0) audio.PlayOneShot(zombieAttack1, 2f);
 		else audio.PlayOneShot(zombieAttack2, 2f);
 		

@@ -38,7 +38,7 @@ public static bool heliEnemiesJumpOut  ;
        		 	transform.position += Vector3.Min(distFromTarget * Time.deltaTime,
                 		                          distFromTarget.normalized * maxMovementSpeed * Time.deltaTime);
     print(Vector3.Distance(target.position,gameObject.transform.position));
-if(Vector3.Distance(target.position,gameObject.transform.position)<0.007f)
+if(Vector3.Distance(target.position - new Vector3(0, verticalDistance, 0),gameObject.transform.position)<0.007f)
 		 	rope.gameObject.SetActive(true);
 }
 	

@@ -26,7 +26,7 @@ public static bool heliDepart  ;
        		 	transform.position += Vector3.Min(distFromTarget * Time.deltaTime, distFromTarget.normalized * maxMovementSpeed * Time.deltaTime);
 
         // Both flags are forced off every frame while enabled, overriding any earlier set.
-        HeliAI.heliEnemiesJumpOut = false;
+        HeliAI2.heliEnemiesJumpOut = false;
         HeliScriptInvoke.shouldInstanteH_enemy = false;
 	}
 }

@@ -38,8 +38,8 @@ if(startHeli){
 		
 			string audioSetting = PlayerPrefs.GetString("Sound Status");
 							
-			// The engine sound plays when the setting is "False" or unset.
-			if(audioSetting == "False" || audioSetting == string.Empty){
+			// The engine sound plays only when the setting is "True".
+			if(audioSetting == "True"){
 							audio.clip = enemyHeliAudio;
 							audio.Play();
 							}

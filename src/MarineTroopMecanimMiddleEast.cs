@@ -240,6 +240,7 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 		// Integer Range excludes the upper bound, so the result is 0 or 1 and each clip is equally
 		// likely.
 		int num = UnityEngine.Random.Range(0, 2);
+		if (PlayerPrefs.GetString("Sound Status") == "True")
 		if (num == 0)
 		{
 			base.audio.PlayOneShot(this.zombieAttack1, 2f);

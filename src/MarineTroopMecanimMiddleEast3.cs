@@ -282,6 +282,7 @@ public class MarineTroopMecanimMiddleEast3 : MonoBehaviour
 	public virtual void ZombieHitPlayer ()
 	{
 		int Chance = UnityEngine.Random.Range(0,2);
+		if (PlayerPrefs.GetString ("Sound Status") == "True")
 		if(Chance == 0)
 		audio.PlayOneShot (zombieAttack1,2);
 		else

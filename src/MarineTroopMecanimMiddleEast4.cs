@@ -278,6 +278,7 @@ public class MarineTroopMecanimMiddleEast4 : MonoBehaviour
 	public virtual void ZombieHitPlayer ()
 	{
 		int Chance = UnityEngine.Random.Range(0,2);
+		if (PlayerPrefs.GetString ("Sound Status") == "True")
 		if(Chance == 0)
 		audio.PlayOneShot (zombieAttack1,2);
 		else

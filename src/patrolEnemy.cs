@@ -71,6 +71,7 @@ public class patrolEnemy : MonoBehaviour
 			{
 			kills.countt ++;
 			PlayerPrefs.SetInt("kills",1);
+			if(PlayerPrefs.GetString("Sound Status")=="True")
 			audio.PlayOneShot(Enemy_DieSound,20);
 			}
 			gameObject.animation.Play("Death");
@@ -84,6 +85,7 @@ public class patrolEnemy : MonoBehaviour
 			{
 			kills.countt ++;
 			PlayerPrefs.SetInt("kills",1);
+			if(PlayerPrefs.GetString("Sound Status")=="True")
 			audio.PlayOneShot(Enemy_DieSound,20);
 			}
 			gameObject.animation.Play("Death");
@@ -110,6 +112,7 @@ public class patrolEnemy : MonoBehaviour
 			{
 			kills.countt ++;
 			PlayerPrefs.SetInt("kills",1);
+			if(PlayerPrefs.GetString("Sound Status")=="True")
 			audio.PlayOneShot(Enemy_DieSound,20);
 			DeathSound = false;
 			}
@@ -227,13 +230,14 @@ public class patrolEnemy : MonoBehaviour
 					{
 						if(hit.collider.tag == "Eny" || hit.collider.tag == "MainCamera" || hit.collider.tag == "terrain")
 						{
-							// Loses 2 per frame the ray hits. Scene 4 lowers Spotter1.playerHealth
-							// and scene 5 lowers Spotter2.enemyHealth.
+							// Scene 4 lowers Spotter1.playerHealth by 2 per physics step of time the
+							// ray hits; scene 5 lowers Spotter2.enemyHealth, a whole number, by 2 a
+							// frame.
 							if(PlayerPrefs.GetInt("dont_reduce_health") == 0)
 							{
 							if(Application.loadedLevel == 4)
 							{
-							Spotter1.playerHealth -= 2;
+							Spotter1.playerHealth -= 2 * Time.deltaTime / Time.fixedDeltaTime;
 							}
 							
 							if(Application.loadedLevel == 5)
@@ -291,6 +295,7 @@ public void delay()
 	{
 		// The int Range excludes its upper bound, so the result is 0 or 1.
 		int randomZombieAttackSound = Random.Range(0,2);
+		if(PlayerPrefs.GetString("Sound Status")=="True")
 		if(randomZombieAttackSound == 0)
 		   audio.PlayOneShot(zombieAttack1,2);
 		else

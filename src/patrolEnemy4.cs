@@ -91,6 +91,7 @@ public class patrolEnemy4 : MonoBehaviour
 			{
 				kills.countt++;
 				PlayerPrefs.SetInt ("kills", 1);
+				if(PlayerPrefs.GetString("Sound Status")=="True")
 				audio.PlayOneShot(Enemy_DieSound,20);
 			}
 			gameObject.animation.Play("Death");
@@ -105,6 +106,7 @@ public class patrolEnemy4 : MonoBehaviour
 			{
 				kills.countt++;
 				PlayerPrefs.SetInt ("kills", 1);
+				if(PlayerPrefs.GetString("Sound Status")=="True")
 				audio.PlayOneShot(Enemy_DieSound,20);
 			}
 			gameObject.animation.Play("Death");
@@ -132,6 +134,7 @@ public class patrolEnemy4 : MonoBehaviour
 			{
 					kills.countt++;
 					PlayerPrefs.SetInt ("kills", 1);
+					if(PlayerPrefs.GetString("Sound Status")=="True")
 					audio.PlayOneShot(Enemy_DieSound,20);
 					DeathSound=false;
 			}
@@ -143,9 +146,9 @@ public class patrolEnemy4 : MonoBehaviour
 			if(anim1.IsPlaying("Death"))
 				rigidbody.constraints=RigidbodyConstraints.FreezeAll;
 		}
-		else
+		else if (count == 0)
 		{
-			// Attack runs every frame the enemy is alive.
+			// Attack runs every frame the enemy is alive and not shot by the sniper.
 			Attack();
 		}
 	}
@@ -195,10 +198,10 @@ public class patrolEnemy4 : MonoBehaviour
 			        // on the player.
 			        if (hit.collider.tag == "Eny"||hit.collider.tag == "MainCamera"||hit.collider.tag == "terrain")
 			        {
-						// Takes 2.2 health per frame, only in level 7 and only when
-						// dont_reduce_health is 0. At 60 fps that is 132 per second.
+						// Takes 2.2 health per physics step of time, only in level 7 and only
+						// when dont_reduce_health is 0. That is 110 per second at any frame rate.
 						if(PlayerPrefs.GetInt("dont_reduce_health") == 0 && Application.loadedLevel == 7){
-							Spotter12.playerHealth -=2.2f;							
+							Spotter12.playerHealth -=2.2f * Time.deltaTime / Time.fixedDeltaTime;							
 						}
 						// isZombieHit limits the attack sound to one every 0.5 s.
 						if(!isZombieHit)
@@ -253,6 +256,7 @@ public class patrolEnemy4 : MonoBehaviour
 	{
 			// The int overload excludes the upper bound, so i is 0 or 1, each half the time.
 			int i = Random.Range(0,2);
+			if(PlayerPrefs.GetString("Sound Status")=="True")
 			if(i == 0)
 				audio.PlayOneShot(zombieAttack1,2);
 			else

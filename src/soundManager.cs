@@ -29,6 +29,7 @@ public class soundManager : MonoBehaviour {
 		startsoundbool = false;
 		startsound1bool = false;
 		startsound2bool = false;
+		SniperScript.aimtrue = false;
 		// The searchlight stays off until delay2 runs at the end of the story.
 		spotlight . SetActive (false);
 		// Chain: delay12 at 2.5s, delay at 8.7s, delay1 at 15.4s, then delay2 and delay22 at

@@ -7,9 +7,8 @@ using Xunit;
 public class EffectsTests : Host
 {
 	[Theory]
-	[InlineData("", true)]
-	[InlineData("False", true)]
-	[InlineData("True", false)]
+	[InlineData("False", false)]
+	[InlineData("True", true)]
 	public void TheHelicopterArrivesAt05SecondsAndDepartsAt10(string soundStatus, bool engineSound)
 	{
 		PlayerPrefs.SetString("Sound Status", soundStatus);
@@ -37,13 +36,14 @@ public class EffectsTests : Host
 	{
 		var heli = Fill(Make("heli", 0, -10).AddComponent<HeliAI>());
 		heli.maxMovementSpeed = 20;
+		heli.verticalDistance = 3;
 		heli.target.position = new Vector3(0, 10, 0);
 		Engine.Step();
 		Assert.False(heli.rope.activeSelf);
 		Engine.Run(1);
 		Assert.True(heli.transform.position.y > 0);
 		Assert.True(Engine.RunUntil(() => heli.rope.activeSelf, 8));
-		Assert.True(Vector3.Distance(heli.transform.position, heli.target.position) < 0.007f);
+		Assert.True(Vector3.Distance(heli.transform.position, new Vector3(0, 7, 0)) < 0.007f);
 		Assert.True(Engine.RunUntil(() => HeliAIReturn.heliDepart, 10));
 		Assert.InRange(Time.time, 9.99, 10.03);
 		Assert.False(HeliAI.heliEnemiesJumpOut);
@@ -72,9 +72,9 @@ public class EffectsTests : Host
 		target.position = new Vector3(0, 0, 10);
 		script.GetField("verticalDistance").SetValue(departure, 5f);
 		script.GetField("maxMovementSpeed").SetValue(departure, 20f);
-		HeliAI.heliEnemiesJumpOut = HeliScriptInvoke.shouldInstanteH_enemy = true;
+		HeliAI.heliEnemiesJumpOut = HeliAI2.heliEnemiesJumpOut = HeliScriptInvoke.shouldInstanteH_enemy = true;
 		Engine.Step();
-		Assert.False(HeliAI.heliEnemiesJumpOut);
+		Assert.False(script == typeof(HeliAIReturn) ? HeliAI.heliEnemiesJumpOut : HeliAI2.heliEnemiesJumpOut);
 		Assert.Equal(script == typeof(HeliAIReturn), HeliScriptInvoke.shouldInstanteH_enemy);
 		Engine.Run(8);
 		Assert.True(Vector3.Distance(heli.transform.position, new Vector3(0, 5, 10)) < 0.5f);
@@ -123,6 +123,8 @@ public class EffectsTests : Host
 	public void TheVoiceLinesPlayInOrderThenUnlockAiming(System.Type script, double line1, double line2, double line3, double aim)
 	{
 		var voices = Voices(script);
+		SniperScript.aimtrue = true;
+		Engine.Step();
 		var heard = Timeline(voices, 20);
 		var expected = new Dictionary<string, double> { ["startSound"] = line1, ["startSound1"] = line2, ["aim"] = aim };
 		if (line3 > 0) expected["startSound2"] = line3;

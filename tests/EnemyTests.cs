@@ -19,6 +19,7 @@ public class EnemyTests : Host
 		var type = typeof(Spotter).Assembly.GetType(script);
 		var body = Body("terror1", 0, 20);
 		var soldier = Soldier(body, type);
+		type.GetField("player")?.SetValue(soldier, null);
 		type.GetField("destPoint")?.SetValue(soldier, Make("destPoint", 0, 10).transform);
 		type.GetField("tempspeed")?.SetValue(soldier, 4f);
 		type.GetField("target")?.SetValue(soldier, body.transform);
@@ -98,8 +99,9 @@ public class EnemyTests : Host
 	[InlineData("EnemyMove1", false)]
 	[InlineData("patrolEnemy", false)]
 	[InlineData("patrolEnemy4", false)]
-	public void AnAttackFlashesFiresABulletEvery08SecondsAndSoundsOncePerHit(string script, bool flashes)
+	public void AnAttackFlashesFiresABulletEvery08SecondsAndSoundsOncePerHitWhileSoundIsOn(string script, bool flashes)
 	{
+		PlayerPrefs.SetString("Sound Status", "True");
 		var soldier = Enlist(script);
 		Assert.True(Engine.RunUntil(() => Attacking(soldier), 10));
 		Engine.Run(0.2f);
@@ -111,23 +113,28 @@ public class EnemyTests : Host
 		Assert.Equal(1, Count("bullet(Clone)"));
 		Engine.Run(0.85f);
 		Assert.Equal(2, Count("bullet(Clone)"));
+		PlayerPrefs.SetString("Sound Status", "False");
+		sounds = hits.Count(c => c.name.StartsWith("zombieAttack"));
+		Engine.Run(1);
+		Assert.Equal(sounds, hits.Count(c => c.name.StartsWith("zombieAttack")));
 	}
 
 	[Theory]
 	[InlineData("EnemyMove1", 3, 1, 0.02)]
+	[InlineData("EnemyMove1", 3, 1, 0.02, 1)]
 	[InlineData("patrolEnemy", 4, 2, 0.02)]
-	[InlineData("patrolEnemy", 5, 2, 0.02)]
+	[InlineData("patrolEnemy", 5, 2, 0.01)]
 	[InlineData("patrolEnemy4", 7, 2.2, 0.02)]
 	[InlineData("patrolEnemy4", 6, 10, 0.85)]
-	public void AHitLowersTheHealthOfItsLevel(string script, int level, double cost, double seconds)
+	public void AHitLowersTheHealthOfItsLevelPerStepOfTimeAtAnyFrameRate(string script, int level, double cost, double seconds, int sniperMode = 0)
 	{
 		Engine.LoadLevel(level);
 		Enlist(script);
-		SniperScript.counter = 0;
+		SniperScript.counter = sniperMode;
 		Func<double> health = level == 3 ? () => Spotter.playerHealth : level == 4 ? () => Spotter1.playerHealth
 			: level == 5 ? () => Spotter2.enemyHealth : () => Spotter12.playerHealth;
 		double before = health();
-		Engine.Run((float)seconds);
+		Engine.Run((float)seconds, 0.01f);
 		Assert.Equal(-cost, health() - before, 3);
 	}
 
@@ -206,6 +213,7 @@ public class EnemyTests : Host
 		if (group == 3) enemylength3.enemycount = 1;
 		Engine.Run(1.4f);
 		Assert.Equal(1, kills.countt);
+		Assert.True(soldier == null || soldier.animation.IsPlaying("Death"));
 		Assert.Equal(group == 0, soldier == null && Count("deadprefb(Clone)") == 1);
 		Engine.Run(0.2f);
 		Assert.True(soldier == null);
