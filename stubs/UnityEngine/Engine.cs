@@ -248,8 +248,7 @@ namespace UnityEngine
 			}
 			catch (Exception e)
 			{
-				Errors.Add(e.ToString());
-				Console.WriteLine(e.GetType().Name + ": " + e.Message);
+				Report(e, coroutine.owner.GetType().Name + " coroutine");
 				return false;
 			}
 			object current = coroutine.routine.Current;
