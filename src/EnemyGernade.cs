@@ -45,7 +45,7 @@ public class EnemyGernade : MonoBehaviour {
 	{
 		// Update and the attack branch rely on this Animator having the Death, Attack, Idle, Move
 		// and Crouch bool parameters.
-		anim = GetComponent(typeof (Animator)) as Animator;
+		anim = GetComponent<Animator>();
 		// These two flags are static, so every instance shares them, and each Start resets them
 		// for all enemies.
 		isZombieHitPlayer = false;

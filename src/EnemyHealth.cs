@@ -19,7 +19,7 @@ public class EnemyHealth : MonoBehaviour
 
 	public void Start()
 	{
-		this.anim = (Animator)base.GetComponent(typeof(Animator));
+		this.anim = base.GetComponent<Animator>();
 		this.enemyHealth = 100;
 	}
 

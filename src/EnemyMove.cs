@@ -53,7 +53,7 @@ public class EnemyMove : MonoBehaviour
 		// Needs an object tagged Eny in the scene, otherwise .transform throws.
 		player = GameObject.FindWithTag("Eny").transform;
 		playerForDist = GameObject.FindWithTag("Eny").transform;
-		anim = GetComponent(typeof(Animator)) as Animator;
+		anim = GetComponent<Animator>();
 		if (!_me) _me = transform;
 	}
 

@@ -86,7 +86,7 @@ public class MarineTroopCityNight : MonoBehaviour
 
 	public void Start()
 	{
-		this.anim = (Animator)base.GetComponent(typeof(Animator));
+		this.anim = base.GetComponent<Animator>();
 		MarineTroopCityNight.isZombieHitPlayer = false;
 		MarineTroopCityNight.isEnemyHitDown = false;
 		this.enemyHealth = 100;

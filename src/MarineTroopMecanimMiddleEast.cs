@@ -87,7 +87,7 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 		// anim1 is what the state checks below read. Clips are started through
 		// gameObject.animation.
 		this.anim1 = base.GetComponent<Animation>();
-		this.anim = (Animator)base.GetComponent(typeof(Animator));
+		this.anim = base.GetComponent<Animator>();
 		MarineTroopMecanimMiddleEast.isZombieHitPlayer = false;
 		MarineTroopMecanimMiddleEast.isEnemyHitDown = false;
 		this.enemyHealth = 100;

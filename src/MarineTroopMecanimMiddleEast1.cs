@@ -82,7 +82,7 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 
 	public void Start()
 	{
-		this.anim = (Animator)base.GetComponent(typeof(Animator));
+		this.anim = base.GetComponent<Animator>();
 		MarineTroopMecanimMiddleEast1.isZombieHitPlayer = false;
 		MarineTroopMecanimMiddleEast1.isEnemyHitDown = false;
 		this.enemyHealth = 100;

@@ -74,7 +74,7 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 	public virtual void Start ()
 	{
 		
-		anim = GetComponent(typeof (Animator)) as Animator;
+		anim = GetComponent<Animator>();
 		
 		isZombieHitPlayer = false;
 		isEnemyHitDown = false;

@@ -77,7 +77,7 @@ public class MarineTroopMecanimMiddleEast3 : MonoBehaviour
 		// fail is static, so each soldier's Start clears it for every instance of this class.
 		fail = false;
 		
-		anim = GetComponent(typeof (Animator)) as Animator;
+		anim = GetComponent<Animator>();
 		
 		isZombieHitPlayer = false;
 		isEnemyHitDown = false;

@@ -70,7 +70,7 @@ public class MarineTroopMecanimMiddleEast4 : MonoBehaviour
 	public virtual void Start ()
 	{
 		
-		anim = GetComponent(typeof (Animator)) as Animator;
+		anim = GetComponent<Animator>();
 		
 		isZombieHitPlayer = false;
 		isEnemyHitDown = false;

@@ -125,7 +125,7 @@ public class Spotter : MonoBehaviour {
 		player = GameObject.FindWithTag("Player").transform;
 		playerForDist = GameObject.FindWithTag ("Player").transform;
 
-		anim = GetComponent(typeof (Animator)) as Animator;
+		anim = GetComponent<Animator>();
 		anim1 = GetComponent<Animation>();
 		if (!_me) _me = transform;
 		// Health bar sizes use the screen size read here. btnHealthX is based on height, not width.

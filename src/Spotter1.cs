@@ -182,7 +182,7 @@ public class Spotter1 : MonoBehaviour {
 		playerHealth = 1000;
 		currentHealth = 100;
 		clockFGMaxWidth = clockFG.width;
-		anim = (Animator)GetComponent (typeof(Animator));
+		anim = GetComponent<Animator>();
 		if (!_me) _me = transform ;
 
 		// SW and SH are read once here, so later resolution changes do not resize these.

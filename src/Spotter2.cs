@@ -268,7 +268,7 @@ Eny6_Indi.SetActive(false);
 // Health starts full at 1000, the top of the range the bar accepts.
 enemyHealth = 1000;
 
-anim = (Animator) GetComponent(typeof(Animator));
+anim = GetComponent<Animator>();
 anim1 = GetComponent<Animation>();
 
 	if(!_me) _me = transform;

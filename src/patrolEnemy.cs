@@ -51,7 +51,7 @@ public class patrolEnemy : MonoBehaviour
 		player = GameObject.FindWithTag("Eny").transform;
 		playerForDist = GameObject.FindWithTag("Eny").transform;
 		
-		anim = (Animator)GetComponent(typeof(Animator));
+		anim = GetComponent<Animator>();
 		
 		 if(!_me)
          	   _me = transform;

@@ -46,7 +46,7 @@ public class patrolEnemy1 : MonoBehaviour {
 				spotlight6.SetActive(true);
 		}
 			enemyHealth=100;
-				anim=(Animator)GetComponent(typeof(Animator));
+				anim=GetComponent<Animator>();
 	if(!_me)
 			_me = transform;
 

@@ -43,7 +43,7 @@ public class patrolEnemy2 : MonoBehaviour {
 		counter = 1;
 
 		enemyHealth=100;
-		anim=(Animator)GetComponent(typeof(Animator));
+		anim=GetComponent<Animator>();
 		if(!_me)
 			_me = transform;
 

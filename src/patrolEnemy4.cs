@@ -74,7 +74,7 @@ public class patrolEnemy4 : MonoBehaviour
 		// otherwise, and .transform then throws.
 		player=GameObject.FindWithTag("Eny").transform;
 		playerForDist=GameObject.FindWithTag("Eny").transform;
-		anim=(Animator)GetComponent(typeof(Animator));
+		anim=GetComponent<Animator>();
 		if(!_me)
 			_me = transform;
 		

@@ -49,7 +49,7 @@ public class patrolEnemy_level1 : MonoBehaviour {
 			spotlight6.SetActive(true);
 		}
 		enemyHealth=100;
-		anim=(Animator)GetComponent(typeof(Animator));
+		anim=GetComponent<Animator>();
 		if(!_me)
 			_me = transform;
 		

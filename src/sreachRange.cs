@@ -11,7 +11,7 @@ public class sreachRange : MonoBehaviour
 
 	public virtual void Start()
 	{
-		myLight = (Light)GetComponent(typeof(Light));
+		myLight = GetComponent<Light>();
 	}
 
 	public virtual void Update()

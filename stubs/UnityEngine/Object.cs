@@ -138,7 +138,6 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
