@@ -146,7 +146,7 @@ public class EnemyMove : MonoBehaviour
 			rigidbody.constraints = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation;
 			}
 
-		else if (object.Equals(SniperScript.counter, 1))
+		else if (SniperScript.counter == 1)
 		{
 			// Zero matches neither patrol branch, so patrolling stops.
 			counter=0;

@@ -33,7 +33,7 @@ public static bool isEnemyHitDown     ;
  public Transform target2              ;
  private Animator anim                 ;
  [System.NonSerialized]
-public static object counter          ;
+public static int counter             ;
  public Texture gameOver               ;
  private Transform _me                 ;
  public float speed                    ;
@@ -68,7 +68,6 @@ public static bool fail               ;
 
 	anim1 = GetComponent<Animation>();
 	fail = false; 
-	// Boxed int, so it is compared elsewhere with object.Equals rather than ==.
 	counter = 1;
 	// Health always restarts at 100, whatever the Inspector holds.
 	enemyHealth = 100;
@@ -118,7 +117,7 @@ public static bool fail               ;
 		 Destroy(EnemyDestroy, 1.5f);
 
 		}
-else if(!object.Equals(SniperScript.counter, 1)) {
+else if(SniperScript.counter != 1) {
 
 		Attack();
 		}
@@ -128,7 +127,7 @@ if(anim1.IsPlaying("Death")) {
 GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 
 }
-		else if(object.Equals(SniperScript.counter, 1)) {
+		else if(SniperScript.counter == 1) {
 		counter = 0;
 
 		GetComponent<Rigidbody>().isKinematic = true;

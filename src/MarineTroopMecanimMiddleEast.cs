@@ -128,7 +128,7 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 		{
 			base.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 		}
-		else if (!(UnityEngine.Vector3.Distance(this.playerForDist.position, this.zombieForDist.position) > (float)this.zombieActivationDistance))
+		else if (!(UnityEngine.Vector3.Distance(this.playerForDist.position, this.zombieForDist.position) > this.zombieActivationDistance))
 		{
 			// The soldier walks only while farther than attackDist from destPoint and the shared
 			// hit-down flag is clear.
@@ -231,7 +231,7 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 		UnityEngine.Vector3 vector = GameObject.FindWithTag("Player").transform.position - gameObject.transform.position;
 		// vector is not normalized, so force grows with distance to the player. The bullet is
 		// removed after 2 s.
-		gameObject.rigidbody.AddForce(vector * (float)this.bulletSpeed);
+		gameObject.rigidbody.AddForce(vector * this.bulletSpeed);
 		UnityEngine.Object.Destroy(gameObject.gameObject, 2f);
 	}
 

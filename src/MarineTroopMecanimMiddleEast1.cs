@@ -132,7 +132,7 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 			this.anim.SetBool("Crouch", false);
 			base.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 		}
-		else if (!(UnityEngine.Vector3.Distance(this.playerForDist.position, this.zombieForDist.position) > (float)this.zombieActivationDistance))
+		else if (!(UnityEngine.Vector3.Distance(this.playerForDist.position, this.zombieForDist.position) > this.zombieActivationDistance))
 		{
 			// The soldier walks only while farther than attackDist from destPoint and the shared
 			// hit-down flag is clear.
@@ -255,7 +255,7 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 		UnityEngine.Vector3 vector = GameObject.FindWithTag("Eny").transform.position - gameObject.transform.position;
 		// vector is not normalized, so force grows with distance. For example, 10 units with
 		// bulletSpeed 50 gives a force of 500.
-		gameObject.rigidbody.AddForce(vector * (float)this.bulletSpeed);
+		gameObject.rigidbody.AddForce(vector * this.bulletSpeed);
 		UnityEngine.Object.Destroy(gameObject.gameObject, 2f);
 	}
 

@@ -474,7 +474,7 @@ public class Spotter : MonoBehaviour {
 		// it.
 		if(playerHealth <= 1000 && playerHealth>=0)
 		{
-			clockBGWidth = (float)Screen.width * 0.292f/10 ;
+			clockBGWidth = Screen.width * 0.292f/10 ;
 			if(playerHealth>0)
 			{
 				if(playerHealth == 1000)

@@ -178,7 +178,7 @@ public Spotter2()
 
 }
 
-private object start_attack_bool;
+private bool start_attack_bool;
 
 public virtual void Start()
 {
@@ -347,7 +347,7 @@ if(counter == 1 && target1_bool == false)
 
 			// Petrol1_bool makes the camera, light and marker switch run once. start_attack_bool
 			// holds a boxed bool that Start sets, so the cast is valid from the first Update on.
-			if(Petrol1_Eny != null && Petrol1_bool == false && (bool)start_attack_bool == true)
+			if(Petrol1_Eny != null && Petrol1_bool == false && start_attack_bool == true)
 			{
 				
 				
