@@ -59,7 +59,6 @@ public class EnemyMove : MonoBehaviour
 
 	void Update()
 	{
-		bool rs = true;
 		// Counter 1 heads to target and 3 to target2, and arriving within attackdis flips it. The
 		// ifs are sequential, so a flip to 3 runs branch 3 in the same frame.
 		if(counter==1)
@@ -181,9 +180,8 @@ public class EnemyMove : MonoBehaviour
 		} 
 		if(Vector3.Distance(_me.position,destPoint.position)<=attackDist)
 			{
-					// rs is always true, so this tests takeCover. Each state schedules the flip to
-					// the other after 4 s.
-					if (takeCover == rs)
+					// Each state schedules the flip to the other after 4 s.
+					if (takeCover)
 						{
 						anim.SetBool("Crouch",true) ;
 						anim.SetBool("Attack",false) ;

@@ -102,8 +102,6 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 	/// </summary>
 	public virtual void Update ()
 	{
-		bool halfJalvodorSolutionForZombieHit = true;
-
 		if (enemyHealth <= 0) {
 			// DeathSound is cleared after one pass so the die clip plays once even though this
 			// branch runs every frame while health is zero or below.
@@ -170,7 +168,7 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 			// means shoot and schedule the switch back. Invoke is called every frame here, so many
 			// timers stack and the state flips about 4 seconds after first arrival.
 			if (Vector3.Distance (_me.position, destPoint.position) <= attackDist)
-				if (takeCover == halfJalvodorSolutionForZombieHit) {
+				if (takeCover) {
 					anim.SetBool ("Crouch", true);
 					anim.SetBool ("Attack", false);
 					anim.SetBool ("Move", false);

@@ -101,8 +101,6 @@ public class MarineTroopMecanimMiddleEast3 : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		bool halfJalvodorSolutionForZombieHit = true;
-
 		// DeathSound ensures the die clip plays only once while health stays at zero or below.
 		if (enemyHealth <= 0) {
 			if (DeathSound) {
@@ -165,7 +163,7 @@ public class MarineTroopMecanimMiddleEast3 : MonoBehaviour
 			// takeCover is never cleared here, so on arrival the soldier only crouches; the
 			// repeated Invoke first fires about 4 seconds later.
 			if (Vector3.Distance (_me.position, destPoint.position) <= attackDist)
-				if (takeCover == halfJalvodorSolutionForZombieHit) {
+				if (takeCover) {
 					anim.SetBool ("Crouch", true);
 					anim.SetBool ("Attack", false);
 					anim.SetBool ("Move", false);

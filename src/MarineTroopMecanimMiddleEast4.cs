@@ -94,8 +94,6 @@ public class MarineTroopMecanimMiddleEast4 : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		bool halfJalvodorSolutionForZombieHit = true;
-
 		// Plays the die clip once, then latches the "Death" flag that stops all later movement.
 		if (enemyHealth <= 0) {
 			if (DeathSound) {
@@ -159,7 +157,7 @@ public class MarineTroopMecanimMiddleEast4 : MonoBehaviour
 			// happens about 4 seconds after the phase begins and stacked calls keep setting the
 			// same value.
 			if (Vector3.Distance (_me.position, destPoint.position) <= attackDist)
-				if (takeCover == halfJalvodorSolutionForZombieHit) {
+				if (takeCover) {
 					anim.SetBool ("Crouch", true);
 					anim.SetBool ("Attack", false);
 					anim.SetBool ("Move", false);

@@ -15,14 +15,13 @@ public class nightVision : MonoBehaviour
 	
     void Update()
     {
-		bool m = true;
         // F switches the flag and the light together, keeping them in step.
         if (Input.GetKeyDown("f") && !isNightVision)
         {
 			isNightVision = true;
             NightVisionLight.active = true;
         }
-		else if (Input.GetKeyDown("f") && isNightVision == m)
+		else if (Input.GetKeyDown("f") && isNightVision)
 		{
 			isNightVision = false;
             NightVisionLight.active = false;
@@ -31,8 +30,7 @@ public class nightVision : MonoBehaviour
 	
     void OnGUI()
     {
-		bool m = true;
-    if(isNightVision == m)
+    if(isNightVision)
 	{
 		Color oldGUIColor = GUI.color;
 

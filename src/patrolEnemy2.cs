@@ -113,7 +113,7 @@ public class patrolEnemy2 : MonoBehaviour {
 				kills.countt++;
 				// Stores the flag 1, not the running total in kills.countt.
 				PlayerPrefs.SetInt ("kills", 1);
-				GameObject bansh1 = Instantiate (deadprefb, transform.position, transform.rotation)as GameObject;
+				Instantiate (deadprefb, transform.position, transform.rotation);
 				Destroy (EnemyDestroy.gameObject);
 				count = 1;	
 		}
@@ -129,7 +129,7 @@ public class patrolEnemy2 : MonoBehaviour {
 			}
 			if(count==0)
 			{
-				GameObject bansh = Instantiate (deadprefb, transform.position, transform.rotation)as GameObject;
+				Instantiate (deadprefb, transform.position, transform.rotation);
 				Destroy (EnemyDestroy,1.5f);
 				count=1;
 			}

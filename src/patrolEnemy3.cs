@@ -117,7 +117,7 @@ public class patrolEnemy3 : MonoBehaviour {
 			
 			kills.countt++;
 			PlayerPrefs.SetInt ("kills", 1);
-			GameObject bansh = Instantiate (deadprefb, transform.position, transform.rotation)as GameObject;
+			Instantiate (deadprefb, transform.position, transform.rotation);
 			Destroy (EnemyDestroy.gameObject);
 			count = 1;	
 		}
@@ -133,7 +133,7 @@ public class patrolEnemy3 : MonoBehaviour {
 			}
 			if(count==0)
 			{
-				GameObject bansh = Instantiate (deadprefb, transform.position, transform.rotation)as GameObject;
+				Instantiate (deadprefb, transform.position, transform.rotation);
 				Destroy (EnemyDestroy,1.5f);
 				count=1;
 			}
