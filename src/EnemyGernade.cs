@@ -119,7 +119,7 @@ public class EnemyGernade : MonoBehaviour {
 	    		// sits higher or lower.
 	    		_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0.0f);
 				var movement = _me.TransformDirection (0.0f, 0.0f, localSpeed);
-				GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y,GetComponent<Rigidbody>().position.z) + movement*Time.deltaTime);
+				GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + movement*Time.deltaTime);
 				anim.SetBool ("Move", true);
 		        if(!isZombieRun)
 						isZombieRun = true;
@@ -132,7 +132,7 @@ public class EnemyGernade : MonoBehaviour {
 				// localSpeed is normally zero here, set by the branches below on a previous frame,
 				// so this call only turns the enemy toward the player. On the first frame in range
 				// it can still step forward once.
-				GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y,GetComponent<Rigidbody>().position.z) + movement*Time.deltaTime);
+				GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + movement*Time.deltaTime);
 
 				if(attack_bool == true)
 				{

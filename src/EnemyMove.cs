@@ -77,7 +77,7 @@ public class EnemyMove : MonoBehaviour
 		var s = _me.TransformDirection(0, 0, localSpeed);
 		// Position advances twice per frame: MoveTowards by speed, then this rigidbody step of
 		// localSpeed along the facing.
-		rigidbody.MovePosition( new Vector3( (rigidbody.position.x),(rigidbody.position.y),(rigidbody.position.z) ) + s * Time.deltaTime  );
+		rigidbody.MovePosition( rigidbody.position + s * Time.deltaTime  );
 		
 		if(Vector3.Distance(transform.position,target.position)>attackdis)
 			{
@@ -103,7 +103,7 @@ public class EnemyMove : MonoBehaviour
 		_me.eulerAngles = new Vector3(0,(_me.eulerAngles.y),0);
 		
 		var k = _me.TransformDirection(0, 0, localSpeed);
-		rigidbody.MovePosition( new Vector3( (rigidbody.position.x),(rigidbody.position.y),(rigidbody.position.z) ) + k * Time.deltaTime  );
+		rigidbody.MovePosition( rigidbody.position + k * Time.deltaTime  );
 
 			if(Vector3.Distance(transform.position,target2.position)>attackdis)
 			{
@@ -171,7 +171,7 @@ public class EnemyMove : MonoBehaviour
 			_me.eulerAngles = new Vector3(0,(_me.eulerAngles.y),0);
 			
 			var u = _me.TransformDirection(0, 0, localSpeed);
-			rigidbody.MovePosition( new Vector3( (rigidbody.position.x),(rigidbody.position.y),(rigidbody.position.z) ) + u * Time.deltaTime  );
+			rigidbody.MovePosition( rigidbody.position + u * Time.deltaTime  );
 			anim.SetBool("Move",true);
 			if(isZombieRun!=true)
 					{
@@ -228,7 +228,7 @@ public class EnemyMove : MonoBehaviour
 		_me.eulerAngles = new Vector3(0,(_me.eulerAngles.y),0);
 
 		var v = _me.TransformDirection(0, 0, localSpeed);
-		rigidbody.MovePosition( new Vector3( (rigidbody.position.x),(rigidbody.position.y),(rigidbody.position.z) ) + v * Time.deltaTime  );
+		rigidbody.MovePosition( rigidbody.position + v * Time.deltaTime  );
 		
 		isZombieRun = false;
 		anim.SetBool("Attack",true);

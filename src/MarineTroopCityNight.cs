@@ -162,7 +162,7 @@ public class MarineTroopCityNight : MonoBehaviour
 				UnityEngine.Vector3 vector = _me.TransformDirection(0f, 0f, this.localSpeed);
 				// This moves localSpeed units per second. For example, 4 units/s at 60 fps is
 				// about 0.067 units per frame.
-				base.rigidbody.MovePosition(new Vector3(base.rigidbody.position.x, base.rigidbody.position.y, base.rigidbody.position.z) + vector * Time.deltaTime);
+				base.rigidbody.MovePosition(base.rigidbody.position + vector * Time.deltaTime);
 				this.anim.SetBool("Move", true);
 				if (!this.isZombieRun)
 				{
@@ -219,7 +219,7 @@ public class MarineTroopCityNight : MonoBehaviour
 		_me.rotation = UnityEngine.Quaternion.Slerp(_me.rotation, UnityEngine.Quaternion.LookRotation(this.player.position - _me.position), Time.deltaTime * 9f);
 		_me.eulerAngles = new Vector3(0f, _me.eulerAngles.y, 0f);
 		UnityEngine.Vector3 vector = _me.TransformDirection(0f, 0f, this.localSpeed);
-		base.rigidbody.MovePosition(new Vector3(base.rigidbody.position.x, base.rigidbody.position.y, base.rigidbody.position.z) + vector * Time.deltaTime);
+		base.rigidbody.MovePosition(base.rigidbody.position + vector * Time.deltaTime);
 		this.isZombieRun = false;
 		this.anim.SetBool("Attack", true);
 		this.anim.SetBool("Crouch", false);

@@ -141,7 +141,7 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 				// Only yaw is kept, so the body stays upright when destPoint is higher or lower.
 				_me.eulerAngles = new Vector3(0f, _me.eulerAngles.y, 0f);
 				UnityEngine.Vector3 vector = _me.TransformDirection(0f, 0f, this.localSpeed);
-				base.rigidbody.MovePosition(new Vector3(base.rigidbody.position.x, base.rigidbody.position.y, base.rigidbody.position.z) + vector * Time.deltaTime);
+				base.rigidbody.MovePosition(base.rigidbody.position + vector * Time.deltaTime);
 				base.gameObject.animation.Play("Walk_Rifle");
 				if (!this.isZombieRun)
 				{
@@ -190,7 +190,7 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 		_me.rotation = UnityEngine.Quaternion.Slerp(_me.rotation, UnityEngine.Quaternion.LookRotation(this.player.position - _me.position), Time.deltaTime * 9f);
 		_me.eulerAngles = new Vector3(0f, _me.eulerAngles.y, 0f);
 		UnityEngine.Vector3 vector = _me.TransformDirection(0f, 0f, this.localSpeed);
-		base.rigidbody.MovePosition(new Vector3(base.rigidbody.position.x, base.rigidbody.position.y, base.rigidbody.position.z) + vector * Time.deltaTime);
+		base.rigidbody.MovePosition(base.rigidbody.position + vector * Time.deltaTime);
 		this.isZombieRun = false;
 		base.gameObject.animation.Play("Shot_Rifle");
 		// This is checked right after Play, so the shot logic runs in the same frame the clip

@@ -157,7 +157,7 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 				
 				Vector3 velocity = _me.TransformDirection (0, 0, localSpeed);
 				
-				rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + velocity * Time.deltaTime);
+				rigidbody.MovePosition (rigidbody.position + velocity * Time.deltaTime);
 				anim.SetBool ("Move", true);
 				
 				if (! isZombieRun)
@@ -216,7 +216,7 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 		
 		Vector3 velocity = _me.TransformDirection (0, 0, localSpeed);
 		
-		rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + velocity * Time.deltaTime);
+		rigidbody.MovePosition (rigidbody.position + velocity * Time.deltaTime);
 		
 		isZombieRun = false;
 		

@@ -153,7 +153,7 @@ public class MarineTroopMecanimMiddleEast3 : MonoBehaviour
 				
 				Vector3 velocity = _me.TransformDirection (0, 0, localSpeed);
 				
-				rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + velocity * Time.deltaTime);
+				rigidbody.MovePosition (rigidbody.position + velocity * Time.deltaTime);
 				anim.SetBool ("Move", true);
 				
 				if (! isZombieRun)
@@ -208,7 +208,7 @@ public class MarineTroopMecanimMiddleEast3 : MonoBehaviour
 		
 		Vector3 velocity = _me.TransformDirection (0, 0, localSpeed);
 		
-		rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + velocity * Time.deltaTime);
+		rigidbody.MovePosition (rigidbody.position + velocity * Time.deltaTime);
 		
 		isZombieRun = false;
 		

@@ -146,7 +146,7 @@ public class MarineTroopMecanimMiddleEast4 : MonoBehaviour
 				
 				Vector3 velocity = _me.TransformDirection (0, 0, localSpeed);
 				
-				rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + velocity * Time.deltaTime);
+				rigidbody.MovePosition (rigidbody.position + velocity * Time.deltaTime);
 				anim.SetBool ("Move", true);
 				
 				if (! isZombieRun)
@@ -204,7 +204,7 @@ public class MarineTroopMecanimMiddleEast4 : MonoBehaviour
 		
 		Vector3 velocity = _me.TransformDirection (0, 0, localSpeed);
 		
-		rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + velocity * Time.deltaTime);
+		rigidbody.MovePosition (rigidbody.position + velocity * Time.deltaTime);
 		
 		isZombieRun = false;
 		

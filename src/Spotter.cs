@@ -187,7 +187,7 @@ public class Spotter : MonoBehaviour {
 				_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(target.position - _me.position), Time.deltaTime*9);	
 	    		_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0.0f);
 				var movement = _me.TransformDirection (0.0f, 0.0f, localSpeed);
-				GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y,GetComponent<Rigidbody>().position.z) + movement*Time.deltaTime);
+				GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + movement*Time.deltaTime);
 			}
 			// This is an exact Vector3 equality, which is approximate in Unity. Arrival still
 			// depends on MoveTowards landing on the target.
@@ -236,7 +236,7 @@ public class Spotter : MonoBehaviour {
 				_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(target2.position - _me.position), Time.deltaTime*9);	
 	    		_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0.0f);
 				var movement = _me.TransformDirection (0.0f, 0.0f, localSpeed);
-				GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y,GetComponent<Rigidbody>().position.z) + movement*Time.deltaTime);
+				GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + movement*Time.deltaTime);
 			}
 			if(transform.position == target2.transform.position  && target2_bool == true)
 			{
@@ -280,7 +280,7 @@ public class Spotter : MonoBehaviour {
 				_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(target3.position - _me.position), Time.deltaTime*9);	
 	    		_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0.0f);
 				var movement = _me.TransformDirection (0.0f, 0.0f, localSpeed);
-				GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y,GetComponent<Rigidbody>().position.z) + movement*Time.deltaTime);
+				GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + movement*Time.deltaTime);
 			}
 			// Stages 3 to 7 check arrival without testing their own bool, so the check repeats
 			// harmlessly once the bool is false.
@@ -321,7 +321,7 @@ public class Spotter : MonoBehaviour {
 				_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(target4.position - _me.position), Time.deltaTime*9);	
 	    		_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0.0f);
 				var movement = _me.TransformDirection (0.0f, 0.0f, localSpeed);
-				GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y,GetComponent<Rigidbody>().position.z) + movement*Time.deltaTime);
+				GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + movement*Time.deltaTime);
 			}
 			
 			if(transform.position == target4.transform.position)
@@ -361,7 +361,7 @@ public class Spotter : MonoBehaviour {
 				_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(target5.position - _me.position), Time.deltaTime*9);	
 	    		_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0.0f);
 				var movement = _me.TransformDirection (0.0f, 0.0f, localSpeed);
-				GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y,GetComponent<Rigidbody>().position.z) + movement*Time.deltaTime);
+				GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + movement*Time.deltaTime);
 			}
 			if(transform.position == target5.transform.position)
 				target5_bool = false;
@@ -402,7 +402,7 @@ public class Spotter : MonoBehaviour {
 				_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(target6.position - _me.position), Time.deltaTime*9);	
 	    		_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0.0f);
 				var movement = _me.TransformDirection (0.0f, 0.0f, 5.0f);
-				GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y,GetComponent<Rigidbody>().position.z) + movement*Time.deltaTime);
+				GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + movement*Time.deltaTime);
 			}
 			// There is no counter check here, so a frame spent on target6 jumps straight to stage
 			// 7 and hands control from fps to cam5.
@@ -426,7 +426,7 @@ public class Spotter : MonoBehaviour {
 					_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(target7.position - _me.position), Time.deltaTime*9);	
 					_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0.0f);
 					var movement = _me.TransformDirection (0.0f, 0.0f, 5.0f);
-					GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y,GetComponent<Rigidbody>().position.z) + movement*Time.deltaTime);
+					GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + movement*Time.deltaTime);
 				}
 				if(transform.position == target7.transform.position)
 				{

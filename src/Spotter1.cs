@@ -233,7 +233,7 @@ public class Spotter1 : MonoBehaviour {
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			
 			var forward = _me.TransformDirection(0,0,localSpeed);
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 			
 			rigidbody.isKinematic = true;
 			
@@ -286,7 +286,7 @@ public class Spotter1 : MonoBehaviour {
 			                                Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			var forward = _me.TransformDirection(0,0,localSpeed);
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 		} 
 		if(transform.position == target2.transform.position && target2_bool == true)
 		{	
@@ -338,7 +338,7 @@ public class Spotter1 : MonoBehaviour {
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			
 			var forward = _me.TransformDirection(0,0,localSpeed);
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 		}
 		if(transform.position == target3.transform.position && target3_bool == true)
 		{			
@@ -385,7 +385,7 @@ public class Spotter1 : MonoBehaviour {
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			
 			var forward = _me.TransformDirection(0,0,localSpeed);
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 		}
 		if(transform.position == target4.transform.position && target4_bool == true)
 		{
@@ -429,7 +429,7 @@ public class Spotter1 : MonoBehaviour {
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			
 			var forward = _me.TransformDirection(0,0,localSpeed);
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 		}
 		if(transform.position == target5.transform.position && target5_bool == true)
 		{
@@ -475,7 +475,7 @@ public class Spotter1 : MonoBehaviour {
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			
 			var forward = _me.TransformDirection(0,0,localSpeed);
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 		}
 		if(transform.position == target6.transform.position && target6_bool == true)
 		{
@@ -517,7 +517,7 @@ public class Spotter1 : MonoBehaviour {
 			_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 			
 			var forward = _me.TransformDirection(0,0,localSpeed);
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 		}
 		if(transform.position == target7.transform.position && target7_bool == true){
 						target7_bool = false;

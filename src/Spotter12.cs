@@ -183,7 +183,7 @@ public class Spotter12 : MonoBehaviour {
 			// sits higher or lower.
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
 			var direction = _me.TransformDirection (0, 0, localSpeed);
-			rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+direction*Time.deltaTime);
+			rigidbody.MovePosition (rigidbody.position+direction*Time.deltaTime);
 			rigidbody.isKinematic=true;
 		}
 		// Vector3 == compares approximately, and MoveTowards lands exactly on the target once the
@@ -223,7 +223,7 @@ public class Spotter12 : MonoBehaviour {
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target2.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
 			var direction = _me.TransformDirection (0, 0, localSpeed);
-			rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+direction*Time.deltaTime);
+			rigidbody.MovePosition (rigidbody.position+direction*Time.deltaTime);
 		}
 		if (transform.position == target2.transform.position && target2_bool == true) {
 			terror2.enabled=false;
@@ -259,7 +259,7 @@ public class Spotter12 : MonoBehaviour {
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target3.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
 			var direction = _me.TransformDirection (0, 0, localSpeed);
-			rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+direction*Time.deltaTime);
+			rigidbody.MovePosition (rigidbody.position+direction*Time.deltaTime);
 		}
 		if (transform.position == target3.transform.position && target3_bool == true) {
 			terror3.enabled=false;
@@ -291,7 +291,7 @@ public class Spotter12 : MonoBehaviour {
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target4.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
 			var direction = _me.TransformDirection (0, 0, localSpeed);
-			rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+direction*Time.deltaTime);
+			rigidbody.MovePosition (rigidbody.position+direction*Time.deltaTime);
 		}
 		if (transform.position == target4.transform.position && target4_bool == true) {
 			terror4.enabled=false;
@@ -324,7 +324,7 @@ public class Spotter12 : MonoBehaviour {
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target5.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
 			var direction = _me.TransformDirection (0, 0, localSpeed);
-			rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+direction*Time.deltaTime);
+			rigidbody.MovePosition (rigidbody.position+direction*Time.deltaTime);
 		}
 		if (transform.position == target5.transform.position && target5_bool == true) {
 			terror5.enabled=false;
@@ -357,7 +357,7 @@ public class Spotter12 : MonoBehaviour {
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target6.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
 			var direction = _me.TransformDirection (0, 0, localSpeed);
-			rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+direction*Time.deltaTime);
+			rigidbody.MovePosition (rigidbody.position+direction*Time.deltaTime);
 		}
 		if (transform.position == target6.transform.position && target6_bool == true) {
 			terror6.enabled=false;
@@ -390,7 +390,7 @@ public class Spotter12 : MonoBehaviour {
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target7.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
 			var direction = _me.TransformDirection (0, 0, localSpeed);
-			rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+direction*Time.deltaTime);
+			rigidbody.MovePosition (rigidbody.position+direction*Time.deltaTime);
 		}
 		if (transform.position == target7.transform.position && target7_bool == true) {
 			terror7.enabled=false;
@@ -422,7 +422,7 @@ public class Spotter12 : MonoBehaviour {
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target8.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
 			var direction = _me.TransformDirection (0, 0, localSpeed);
-			rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+direction*Time.deltaTime);
+			rigidbody.MovePosition (rigidbody.position+direction*Time.deltaTime);
 		}
 		if (transform.position == target8.transform.position && target8_bool == true) {
 			print("target 8");

@@ -324,7 +324,7 @@ public virtual void Update ()
 			// lower than it.
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 			var direction = _me.TransformDirection(0, 0, localSpeed);
-			  rigidbody.MovePosition (new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + ( direction) * Time.deltaTime);
+			  rigidbody.MovePosition (rigidbody.position + ( direction) * Time.deltaTime);
 			  rigidbody.isKinematic = true;
 		}		
 		
@@ -396,7 +396,7 @@ if(counter == 2 && target2_bool == true)
 		    _me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation (target2.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 			var direction1 = _me.TransformDirection(0, 0, localSpeed);
-			  rigidbody.MovePosition (new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + ( direction1) * Time.deltaTime);
+			  rigidbody.MovePosition (rigidbody.position + ( direction1) * Time.deltaTime);
 		}		
 		
 		if(transform.position == target2.transform.position && target2_bool == true)
@@ -463,7 +463,7 @@ if(counter == 3 && target3_bool == true)
 		    _me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation (target3.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 			var direction2 = _me.TransformDirection(0, 0, localSpeed);
-			  rigidbody.MovePosition (new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + ( direction2) * Time.deltaTime);
+			  rigidbody.MovePosition (rigidbody.position + ( direction2) * Time.deltaTime);
 		}		
 		
 		if(transform.position == target3.transform.position && target3_bool == true)
@@ -521,7 +521,7 @@ if(counter == 4 && target4_bool == true)
 		    _me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation (target4.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 			var direction3 = _me.TransformDirection(0, 0, localSpeed);
-			  rigidbody.MovePosition (new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + ( direction3) * Time.deltaTime);
+			  rigidbody.MovePosition (rigidbody.position + ( direction3) * Time.deltaTime);
 		}		
 		
 		if(transform.position == target4.transform.position && target4_bool == true)
@@ -580,7 +580,7 @@ if(counter == 5 && target5_bool == true)
 		    _me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation (target5.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 			var direction4 = _me.TransformDirection(0, 0, localSpeed);
-			  rigidbody.MovePosition (new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + ( direction4) * Time.deltaTime);
+			  rigidbody.MovePosition (rigidbody.position + ( direction4) * Time.deltaTime);
 		}		
 		
 		if(transform.position == target5.transform.position && target5_bool == true)
@@ -638,7 +638,7 @@ if(counter == 6 && target6_bool == true)
 		    _me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation (target6.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 			var direction5 = _me.TransformDirection(0, 0, localSpeed);
-			  rigidbody.MovePosition (new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + ( direction5) * Time.deltaTime);
+			  rigidbody.MovePosition (rigidbody.position + ( direction5) * Time.deltaTime);
 		}		
 		
 		if(transform.position == target6.transform.position && target6_bool == true)
@@ -698,7 +698,7 @@ if(counter == 7 && target7_bool == true)
 		    _me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation (target7.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 			var direction6 = _me.TransformDirection(0, 0, localSpeed);
-			  rigidbody.MovePosition (new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + ( direction6) * Time.deltaTime);
+			  rigidbody.MovePosition (rigidbody.position + ( direction6) * Time.deltaTime);
 		}		
 		
 		if(transform.position == target7.transform.position && target7_bool == true)
@@ -731,7 +731,7 @@ if(counter == 8)
 			var direction7 = _me.TransformDirection(0, 0, localSpeed);
 			  // Dividing by 4 slows the forward push while climbing; with localSpeed 4 it is 1
 			  // unit per second.
-			  rigidbody.MovePosition (new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + ( direction7) * Time.deltaTime/4);
+			  rigidbody.MovePosition (rigidbody.position + ( direction7) * Time.deltaTime/4);
 		}	
 		
 		

@@ -69,7 +69,7 @@ public class patrolEnemy1 : MonoBehaviour {
 		_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 		var forward = _me.TransformDirection(new Vector3(0, 0, localSpeed));
 
-		rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+forward*Time.deltaTime);
+		rigidbody.MovePosition(rigidbody.position+forward*Time.deltaTime);
 
 		// MoveTowards returns the target itself once it is within one step. This lets the equality
 		// flip the leg.
@@ -90,7 +90,7 @@ public class patrolEnemy1 : MonoBehaviour {
 		_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 		var forward = _me.TransformDirection(new Vector3(0, 0, localSpeed));
 
-		rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+forward*Time.deltaTime);
+		rigidbody.MovePosition(rigidbody.position+forward*Time.deltaTime);
 		if(transform.position==target2.transform.position)
 		{
 			gameObject.animation.Play("Idle_Rifle");

@@ -71,7 +71,7 @@ public class patrolEnemy_level1 : MonoBehaviour {
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 			var forward = _me.TransformDirection(new Vector3(0, 0, localSpeed));
 			
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+forward*Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position+forward*Time.deltaTime);
 			
 			// A 1-unit tolerance lets the turn fire even when the added forward push keeps the
 			// enemy from landing exactly on the waypoint.
@@ -93,7 +93,7 @@ public class patrolEnemy_level1 : MonoBehaviour {
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 			var forward = _me.TransformDirection(new Vector3(0, 0, localSpeed));
 			
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)+forward*Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position+forward*Time.deltaTime);
 			if(Vector3.Distance(this.gameObject.transform.position,(target2.position))<1 && once_right==true)
 			{
 				once_right=false;
