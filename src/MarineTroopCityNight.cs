@@ -143,11 +143,11 @@ public class MarineTroopCityNight : MonoBehaviour
 			this.anim.SetBool("Crouch", false);
 			base.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 		}
-		else if (!(UnityEngine.Vector3.Distance(this.playerForDist.position, this.zombieForDist.position) > this.zombieActivationDistance))
+		else if (UnityEngine.Vector3.Distance(this.playerForDist.position, this.zombieForDist.position) <= this.zombieActivationDistance)
 		{
 			// The soldier walks only while farther than attackDist from destPoint and the shared
 			// hit-down flag is clear.
-			if (!(UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) <= this.attackDist) && !MarineTroopCityNight.isEnemyHitDown && !this.anim.GetBool("Death"))
+			if (UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) > this.attackDist && !MarineTroopCityNight.isEnemyHitDown && !this.anim.GetBool("Death"))
 			{
 				this.anim.SetBool("Attack", false);
 				this.anim.SetBool("Idle", false);
@@ -171,7 +171,7 @@ public class MarineTroopCityNight : MonoBehaviour
 			}
 			// Inside attackDist, takeCover picks crouch or shoot. Each branch queues the flag flip
 			// 4 s later, giving the cover/shoot alternation.
-			if (!(UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) > this.attackDist))
+			if (UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) <= this.attackDist)
 			{
 				if (this.takeCover)
 				{

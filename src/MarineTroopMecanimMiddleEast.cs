@@ -128,11 +128,11 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 		{
 			base.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 		}
-		else if (!(UnityEngine.Vector3.Distance(this.playerForDist.position, this.zombieForDist.position) > this.zombieActivationDistance))
+		else if (UnityEngine.Vector3.Distance(this.playerForDist.position, this.zombieForDist.position) <= this.zombieActivationDistance)
 		{
 			// The soldier walks only while farther than attackDist from destPoint and the shared
 			// hit-down flag is clear.
-			if (!(UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) <= this.attackDist) && !MarineTroopMecanimMiddleEast.isEnemyHitDown && !this.anim1.IsPlaying("Death"))
+			if (UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) > this.attackDist && !MarineTroopMecanimMiddleEast.isEnemyHitDown && !this.anim1.IsPlaying("Death"))
 			{
 				this.localSpeed = this.tempspeed;
 				base.rigidbody.constraints = RigidbodyConstraints.None;
@@ -150,7 +150,7 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 			}
 			// Inside attackDist, each branch queues the opposite takeCover value 4 s later,
 			// alternating Crouch and Shot_Rifle.
-			if (!(UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) > this.attackDist))
+			if (UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) <= this.attackDist)
 			{
 				if (this.takeCover)
 				{

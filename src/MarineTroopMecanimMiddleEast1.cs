@@ -132,11 +132,11 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 			this.anim.SetBool("Crouch", false);
 			base.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 		}
-		else if (!(UnityEngine.Vector3.Distance(this.playerForDist.position, this.zombieForDist.position) > this.zombieActivationDistance))
+		else if (UnityEngine.Vector3.Distance(this.playerForDist.position, this.zombieForDist.position) <= this.zombieActivationDistance)
 		{
 			// The soldier walks only while farther than attackDist from destPoint and the shared
 			// hit-down flag is clear.
-			if (!(UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) <= this.attackDist) && !MarineTroopMecanimMiddleEast1.isEnemyHitDown && !this.anim.GetBool("Death"))
+			if (UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) > this.attackDist && !MarineTroopMecanimMiddleEast1.isEnemyHitDown && !this.anim.GetBool("Death"))
 			{
 				this.anim.SetBool("Attack", false);
 				this.anim.SetBool("Idle", false);
@@ -158,7 +158,7 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 					this.isZombieRun = true;
 				}
 			}
-			if (!(UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) > this.attackDist))
+			if (UnityEngine.Vector3.Distance(_me.position, this.destPoint.position) <= this.attackDist)
 			{
 				// Crouch is set before the takeCover test, so the attack branch also starts from
 				// Crouch until Attack switches to Attack.

@@ -132,11 +132,9 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 			
 		}
 		
-		else if (! (Vector3.Distance (playerForDist.position, zombieForDist.position) > zombieActivationDistance)) {
+		else if (Vector3.Distance (playerForDist.position, zombieForDist.position) <= zombieActivationDistance) {
 			// Walks only while farther than attackDist from destPoint and not knocked down.
-			if (Vector3.Distance (_me.position, destPoint.position) <= attackDist || isEnemyHitDown || anim.GetBool ("Death"))
-				;
-			else {
+			if (Vector3.Distance (_me.position, destPoint.position) > attackDist && ! isEnemyHitDown && ! anim.GetBool ("Death")) {
 				
 				anim.SetBool ("Attack", false);
 				anim.SetBool ("Idle", false);

@@ -130,11 +130,9 @@ public class MarineTroopMecanimMiddleEast3 : MonoBehaviour
 			
 		}
 		
-		else if (! (Vector3.Distance (playerForDist.position, zombieForDist.position) > zombieActivationDistance)) {
+		else if (Vector3.Distance (playerForDist.position, zombieForDist.position) <= zombieActivationDistance) {
 			// Walks toward destPoint only while outside attackDist and not knocked down.
-			if (Vector3.Distance (_me.position, destPoint.position) <= attackDist || isEnemyHitDown || anim.GetBool ("Death"))
-				;
-			else {
+			if (Vector3.Distance (_me.position, destPoint.position) > attackDist && ! isEnemyHitDown && ! anim.GetBool ("Death")) {
 				
 				anim.SetBool ("Attack", false);
 				anim.SetBool ("Idle", false);

@@ -123,10 +123,8 @@ public class MarineTroopMecanimMiddleEast4 : MonoBehaviour
 			
 		}
 		
-		else if (! (Vector3.Distance (playerForDist.position, zombieForDist.position) > zombieActivationDistance)) {
-			if (Vector3.Distance (_me.position, destPoint.position) <= attackDist || isEnemyHitDown || anim.GetBool ("Death"))
-				;
-			else {
+		else if (Vector3.Distance (playerForDist.position, zombieForDist.position) <= zombieActivationDistance) {
+			if (Vector3.Distance (_me.position, destPoint.position) > attackDist && ! isEnemyHitDown && ! anim.GetBool ("Death")) {
 				
 				anim.SetBool ("Attack", false);
 				anim.SetBool ("Idle", false);

@@ -555,8 +555,8 @@ public class Spotter1 : MonoBehaviour {
 		GUI.depth = 0;
 		
 		// Nothing is drawn above 1000 or below 0.
-		if(playerHealth > 1000){}else if(playerHealth < 0){}
-		else{
+		if(playerHealth <= 1000 && playerHealth >= 0)
+		{
 			clockBGWidth = Screen.width * 0.292f/10;
 			if(playerHealth > 0){
 				if(playerHealth == 1000){

@@ -21,10 +21,10 @@ public class ad : MonoBehaviour {
 		float moveY = -Input.GetAxis("Mouse Y") * amount;
 		
 		//Make sure the maximum values are not reached
-		if(moveX <= maxAmount){}else{moveX = maxAmount;}
-		if(moveX >= -maxAmount){}else{moveX = -maxAmount;}
-		if(moveY <= maxAmount){}else{moveY = maxAmount;}
-		if(moveY >= -maxAmount){}else{moveY = -maxAmount;}
+		if(moveX > maxAmount) moveX = maxAmount;
+		if(moveX < -maxAmount) moveX = -maxAmount;
+		if(moveY > maxAmount) moveY = maxAmount;
+		if(moveY < -maxAmount) moveY = -maxAmount;
 		
 		// Offset from the start pose; at 60 fps the Lerp covers 5% of the gap each frame.
 		Vector3 final = new Vector3(def.x + moveX, def.y + moveY, def.z);

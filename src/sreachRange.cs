@@ -17,7 +17,7 @@ public class sreachRange : MonoBehaviour
 	public virtual void Update()
 	{
 		// check distance between collider and the target, turn on sniper mode if target is with the spot light.
-		if (!(Vector3.Distance(transform.position, target.position) > myLight.range))
+		if (Vector3.Distance(transform.position, target.position) <= myLight.range)
 		{
 			SniperScript.counter = 1;
 		}
