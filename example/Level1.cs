@@ -135,9 +135,9 @@ public static class Level1
 					report("The player shoots guard " + (i + 1));
 				}
 			}
-			if (kills.countt != shownKills)
+			if (kills.count != shownKills)
 			{
-				shownKills = kills.countt;
+				shownKills = kills.count;
 				report("Kills: " + shownKills + " (health " + Spotter.playerHealth + ")");
 			}
 			return Spotter.pass || Spotter.isGameOver;

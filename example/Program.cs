@@ -16,6 +16,6 @@ public static class Program
 		Console.WriteLine("Spotter.pass: " + Spotter.pass);
 		Console.WriteLine("Level1Completed: " + PlayerPrefs.GetInt("Level1Completed"));
 		Console.WriteLine("level1cleared: \"" + PlayerPrefs.GetString("level1cleared") + "\"");
-		Console.WriteLine("Kills: " + kills.countt);
+		Console.WriteLine("Kills: " + kills.count);
 	}
 }

@@ -32,7 +32,7 @@ public class EnemyGernade : MonoBehaviour {
 	bool isZombieHit;
 	bool isZombieRun;
 	bool attack_bool;
-	bool bullet12;
+	bool bulletQueued;
 	public static bool isZombieHitPlayer;
 	public static bool isEnemyHitDown;
 	public AudioClip zombieAttack1;

@@ -24,7 +24,7 @@ public class EnemyMove : MonoBehaviour
 	private bool isZombieHit;
 	private bool isZombieRun;
 	private bool takeCover = true;
-	private bool bullet12;
+	private bool bulletQueued;
 	public float attackDist = 5f;
 	public AudioClip zombieAttack1;
 	public AudioClip zombieAttack2;
@@ -74,10 +74,10 @@ public class EnemyMove : MonoBehaviour
 		// Keep only yaw so the enemy stays upright.
 		_me.eulerAngles = new Vector3(0,(_me.eulerAngles.y),0);
 		
-		var s = _me.TransformDirection(0, 0, localSpeed);
+		var movement = _me.TransformDirection(0, 0, localSpeed);
 		// Position advances twice per frame: MoveTowards by speed, then this rigidbody step of
 		// localSpeed along the facing.
-		rigidbody.MovePosition( rigidbody.position + s * Time.deltaTime  );
+		rigidbody.MovePosition( rigidbody.position + movement * Time.deltaTime  );
 		
 		if(Vector3.Distance(transform.position,target.position)>attackdis)
 			{
@@ -102,8 +102,8 @@ public class EnemyMove : MonoBehaviour
 		
 		_me.eulerAngles = new Vector3(0,(_me.eulerAngles.y),0);
 		
-		var k = _me.TransformDirection(0, 0, localSpeed);
-		rigidbody.MovePosition( rigidbody.position + k * Time.deltaTime  );
+		var movement = _me.TransformDirection(0, 0, localSpeed);
+		rigidbody.MovePosition( rigidbody.position + movement * Time.deltaTime  );
 
 			if(Vector3.Distance(transform.position,target2.position)>attackdis)
 			{
@@ -170,8 +170,8 @@ public class EnemyMove : MonoBehaviour
 			
 			_me.eulerAngles = new Vector3(0,(_me.eulerAngles.y),0);
 			
-			var u = _me.TransformDirection(0, 0, localSpeed);
-			rigidbody.MovePosition( rigidbody.position + u * Time.deltaTime  );
+			var movement = _me.TransformDirection(0, 0, localSpeed);
+			rigidbody.MovePosition( rigidbody.position + movement * Time.deltaTime  );
 			anim.SetBool("Move",true);
 			if(isZombieRun!=true)
 					{
@@ -227,8 +227,8 @@ public class EnemyMove : MonoBehaviour
 		
 		_me.eulerAngles = new Vector3(0,(_me.eulerAngles.y),0);
 
-		var v = _me.TransformDirection(0, 0, localSpeed);
-		rigidbody.MovePosition( rigidbody.position + v * Time.deltaTime  );
+		var movement = _me.TransformDirection(0, 0, localSpeed);
+		rigidbody.MovePosition( rigidbody.position + movement * Time.deltaTime  );
 		
 		isZombieRun = false;
 		anim.SetBool("Attack",true);
@@ -237,12 +237,12 @@ public class EnemyMove : MonoBehaviour
 		if (anim.GetBool("Attack"))
 			{
 				Invoke("Spark",0.09f);
-				bullet12 = true;
+				bulletQueued = true;
 				Invoke("delay",0.8f);
-				var target = player.position - raypos.position;
+				var direction = player.position - raypos.position;
 				RaycastHit hitinfo;
 				int colorgenerate = Random.Range(0,5);
-				if(Physics.Raycast(raypos.position,target, out hitinfo))
+				if(Physics.Raycast(raypos.position,direction, out hitinfo))
 				{
 				if((hitinfo.collider.tag == "Eny" || hitinfo.collider.tag == "MainCamera") && isZombieHit!=true)
 					{
@@ -259,10 +259,10 @@ public class EnemyMove : MonoBehaviour
 	{
 		// Attack queues delay every frame. The first to run fires once, and CancelInvoke drops the
 		// other pending calls.
-		if (bullet12)
+		if (bulletQueued)
 			{
 				BulletFire();
-				bullet12 = false;
+				bulletQueued = false;
 			}
 				CancelInvoke("delay");
 	}

@@ -25,7 +25,7 @@ public static bool isEnemyHitDown     ;
  private bool isZombieHit              ;
  private bool isZombieRun              ;
  private bool takeCover                ;
- private bool bullet12                 ;
+ private bool bulletQueued                 ;
  public float attackDist               ;
  public AudioClip zombieAttack1        ;
  public AudioClip zombieAttack2        ;
@@ -95,7 +95,7 @@ public static bool fail               ;
 			// destruction, but the kill is counted and the sound played once.
 			if(DeathSound) 
 			{
-			kills.countt++;
+			kills.count++;
 		    	      // Stores a flag of 1, not the running count.
 		    	      PlayerPrefs.SetInt("kills",1);
 			             
@@ -107,7 +107,7 @@ public static bool fail               ;
 		} else if(enemyHealth <= 0) {
 			if(DeathSound) 
 			{
-			kills.countt++;
+			kills.count++;
 		    	      PlayerPrefs.SetInt("kills",1);
 			if(PlayerPrefs.GetString("Sound Status")=="True")
 			audio.PlayOneShot(Enemy_DieSound, 20f);
@@ -162,7 +162,7 @@ public virtual void takeCoverAnimation() {
 		animation.Play("Shot_Rifle");
         
        		if(anim1.IsPlaying("Shot_Rifle")) {
-         bullet12=true;
+         bulletQueued=true;
        				// This is queued every frame while shooting; delay fires once and then cancels
        				// every pending call, so one bullet per roughly 0.8 s window.
        				Invoke("delay",0.8f);
@@ -195,9 +195,9 @@ public virtual void takeCoverAnimation() {
   			}
 	}
 public virtual void delay() {
-if(bullet12) {
+if(bulletQueued) {
 BulletFire();
-bullet12=false;
+bulletQueued=false;
 }
 CancelInvoke("delay");
 }

@@ -13,12 +13,12 @@ public class GameOverScript : MonoBehaviour {
 	public AudioClip buttonClick;
 	public GameObject spoter;
 	
-	bool death_adss;
+	bool saveGameOver;
 	// Use this for initialization
 	public virtual void Start () {
 	// Static flags outlive scene loads, so each one is reset here or the new scene would open
 	// already failed.
-	death_adss=true;
+	saveGameOver=true;
 	// Screen size is read once, so a later resolution or orientation change leaves the layout
 	// stale.
 	SW = Screen.width;
@@ -41,9 +41,9 @@ public virtual void OnDeath() {
 if(spoter!=null)
 spoter.SetActive(false);	
 	// OnDeath runs on every GUI event, so the latch writes "GameOver" only once.
-	if(death_adss) {
+	if(saveGameOver) {
 	 PlayerPrefs.SetInt("GameOver",1);
-	death_adss = false;}
+	saveGameOver = false;}
 
 		Time.timeScale = 0;
 		

@@ -27,6 +27,6 @@ public static bool heliDepart  ;
 
         // Both flags are forced off every frame while enabled, overriding any earlier set.
         HeliAI2.heliEnemiesJumpOut = false;
-        HeliScriptInvoke.shouldInstanteH_enemy = false;
+        HeliScriptInvoke.shouldInstantiateHeliEnemy = false;
 	}
 }

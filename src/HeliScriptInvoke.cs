@@ -13,7 +13,7 @@ public class HeliScriptInvoke : MonoBehaviour {
 	public GameObject EnemyActive               ;
 	public bool startHeli                       ;
 	[System.NonSerialized]
-public static bool shouldInstanteH_enemy  ;
+public static bool shouldInstantiateHeliEnemy  ;
 	public AudioClip enemyHeliAudio             ;
 	// Use this for initialization
 	public virtual void Start () {

@@ -82,7 +82,7 @@ public class MarineTroopCityNight : MonoBehaviour
 
 	private bool takeCover = true;
 
-	private bool bullet12;
+	private bool bulletQueued;
 
 	public void Start()
 	{
@@ -107,9 +107,9 @@ public class MarineTroopCityNight : MonoBehaviour
 
 	public void Spark()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.flame, this.flamePos.transform.position, this.flamePos.transform.rotation);
+		GameObject flash = (GameObject)UnityEngine.Object.Instantiate(this.flame, this.flamePos.transform.position, this.flamePos.transform.rotation);
 		// The muzzle flash lives 0.09 s.
-		UnityEngine.Object.Destroy(gameObject, 0.09f);
+		UnityEngine.Object.Destroy(flash, 0.09f);
 	}
 
 	public void Update()
@@ -228,7 +228,7 @@ public class MarineTroopCityNight : MonoBehaviour
 		{
 			// The flash appears 0.09 s later and the bullet 0.8 s later through delay.
 			this.Invoke("Spark", 0.09f);
-			this.bullet12 = true;
+			this.bulletQueued = true;
 			this.Invoke("delay", 0.8f);
 			UnityEngine.Vector3 vector2 = this.player.transform.position - this.raypos.position;
 			RaycastHit hit = default(RaycastHit);
@@ -245,10 +245,10 @@ public class MarineTroopCityNight : MonoBehaviour
 
 	public void delay()
 	{
-		if (this.bullet12)
+		if (this.bulletQueued)
 		{
 			this.BulletFire();
-			this.bullet12 = false;
+			this.bulletQueued = false;
 		}
 		// This cancels every other queued delay. Attack queues one per frame, so this gives about
 		// one bullet per 0.8 s.
@@ -257,12 +257,12 @@ public class MarineTroopCityNight : MonoBehaviour
 
 	public void BulletFire()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.bullet, this.bulletPosition.transform.position, this.bulletPosition.transform.rotation);
-		UnityEngine.Vector3 vector = GameObject.FindWithTag("Player").transform.position - gameObject.transform.position;
+		GameObject bullets = (GameObject)UnityEngine.Object.Instantiate(this.bullet, this.bulletPosition.transform.position, this.bulletPosition.transform.rotation);
+		UnityEngine.Vector3 vector = GameObject.FindWithTag("Player").transform.position - bullets.transform.position;
 		// vector is not normalized, so force grows with distance. For example, 10 units with
 		// bulletSpeed 50 gives a force of 500.
-		gameObject.rigidbody.AddForce(vector * this.bulletSpeed);
-		UnityEngine.Object.Destroy(gameObject.gameObject, 2f);
+		bullets.rigidbody.AddForce(vector * this.bulletSpeed);
+		UnityEngine.Object.Destroy(bullets, 2f);
 	}
 
 	public void ZombieHitPlayer()

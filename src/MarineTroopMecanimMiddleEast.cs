@@ -80,7 +80,7 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 
 	private bool takeCover = true;
 
-	private bool bullet12;
+	private bool bulletQueued;
 
 	public void Start()
 	{
@@ -102,8 +102,8 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 
 	public void Spark()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.flame, this.flamePos.transform.position, this.flamePos.transform.rotation);
-		UnityEngine.Object.Destroy(gameObject, 0.09f);
+		GameObject flash = (GameObject)UnityEngine.Object.Instantiate(this.flame, this.flamePos.transform.position, this.flamePos.transform.rotation);
+		UnityEngine.Object.Destroy(flash, 0.09f);
 	}
 
 	public void Update()
@@ -198,7 +198,7 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 		if (this.anim1.IsPlaying("Shot_Rifle"))
 		{
 			this.Invoke("Spark", 0.09f);
-			this.bullet12 = true;
+			this.bulletQueued = true;
 			this.Invoke("delay", 0.8f);
 			UnityEngine.Vector3 vector2 = this.player.transform.position - this.raypos.position;
 			RaycastHit hit = default(RaycastHit);
@@ -215,10 +215,10 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 
 	public void delay()
 	{
-		if (this.bullet12)
+		if (this.bulletQueued)
 		{
 			this.BulletFire();
-			this.bullet12 = false;
+			this.bulletQueued = false;
 		}
 		// This cancels every other queued delay. Attack queues one per frame, so this gives about
 		// one bullet per 0.8 s.
@@ -227,12 +227,12 @@ public class MarineTroopMecanimMiddleEast : MonoBehaviour
 
 	public void BulletFire()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.bullet, this.bulletPosition.transform.position, this.bulletPosition.transform.rotation);
-		UnityEngine.Vector3 vector = GameObject.FindWithTag("Player").transform.position - gameObject.transform.position;
+		GameObject bullets = (GameObject)UnityEngine.Object.Instantiate(this.bullet, this.bulletPosition.transform.position, this.bulletPosition.transform.rotation);
+		UnityEngine.Vector3 vector = GameObject.FindWithTag("Player").transform.position - bullets.transform.position;
 		// vector is not normalized, so force grows with distance to the player. The bullet is
 		// removed after 2 s.
-		gameObject.rigidbody.AddForce(vector * this.bulletSpeed);
-		UnityEngine.Object.Destroy(gameObject.gameObject, 2f);
+		bullets.rigidbody.AddForce(vector * this.bulletSpeed);
+		UnityEngine.Object.Destroy(bullets, 2f);
 	}
 
 	public void ZombieHitPlayer()

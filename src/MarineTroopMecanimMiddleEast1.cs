@@ -78,7 +78,7 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 
 	private bool takeCover = true;
 
-	private bool bullet12;
+	private bool bulletQueued;
 
 	public void Start()
 	{
@@ -99,8 +99,8 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 
 	public void Spark()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.flame, this.flamePos.transform.position, this.flamePos.transform.rotation);
-		UnityEngine.Object.Destroy(gameObject, 0.09f);
+		GameObject flash = (GameObject)UnityEngine.Object.Instantiate(this.flame, this.flamePos.transform.position, this.flamePos.transform.rotation);
+		UnityEngine.Object.Destroy(flash, 0.09f);
 	}
 
 	public void Update()
@@ -224,7 +224,7 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 		if (this.anim.GetBool("Attack"))
 		{
 			this.Invoke("Spark", 0.09f);
-			this.bullet12 = true;
+			this.bulletQueued = true;
 			this.Invoke("delay", 0.8f);
 			UnityEngine.Vector3 vector2 = this.player.transform.position - this.raypos.position;
 			RaycastHit hit = default(RaycastHit);
@@ -239,10 +239,10 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 
 	public void delay()
 	{
-		if (this.bullet12)
+		if (this.bulletQueued)
 		{
 			this.BulletFire();
-			this.bullet12 = false;
+			this.bulletQueued = false;
 		}
 		// Fires once and cancels every other queued delay, so the per-frame Invoke in Attack fires
 		// about once per 0.8 s.
@@ -251,12 +251,12 @@ public class MarineTroopMecanimMiddleEast1 : MonoBehaviour
 
 	public void BulletFire()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.bullet, this.bulletPosition.transform.position, this.bulletPosition.transform.rotation);
-		UnityEngine.Vector3 vector = GameObject.FindWithTag("Eny").transform.position - gameObject.transform.position;
+		GameObject bullets = (GameObject)UnityEngine.Object.Instantiate(this.bullet, this.bulletPosition.transform.position, this.bulletPosition.transform.rotation);
+		UnityEngine.Vector3 vector = GameObject.FindWithTag("Eny").transform.position - bullets.transform.position;
 		// vector is not normalized, so force grows with distance. For example, 10 units with
 		// bulletSpeed 50 gives a force of 500.
-		gameObject.rigidbody.AddForce(vector * this.bulletSpeed);
-		UnityEngine.Object.Destroy(gameObject.gameObject, 2f);
+		bullets.rigidbody.AddForce(vector * this.bulletSpeed);
+		UnityEngine.Object.Destroy(bullets, 2f);
 	}
 
 	public void ZombieHitPlayer()

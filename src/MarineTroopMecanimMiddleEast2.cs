@@ -41,7 +41,7 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 	bool isZombieHit;
 	bool isZombieRun;
 	bool takeCover;
-	bool bullet12;
+	bool bulletQueued;
 
 
 
@@ -227,8 +227,8 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 		{
 			Invoke("Spark",0.09f);
 			
-			bullet12 = true;
-			// bullet12 lets only one bullet fire per 0.8 s delay even though Attack schedules it
+			bulletQueued = true;
+			// bulletQueued lets only one bullet fire per 0.8 s delay even though Attack schedules it
 			// every frame.
 			Invoke ("delay", 0.8f);
 			
@@ -258,9 +258,9 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 	
 	public virtual void delay ()
 	{
-		if (bullet12) {
+		if (bulletQueued) {
 			BulletFire ();
-			bullet12 = false;
+			bulletQueued = false;
 		}
 		
 		// Clears any further delay calls already queued, so at most one bullet spawns per batch.

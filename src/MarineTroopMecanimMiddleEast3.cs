@@ -43,7 +43,7 @@ public class MarineTroopMecanimMiddleEast3 : MonoBehaviour
 	bool isZombieHit;
 	bool isZombieRun;
 	bool takeCover;
-	bool bullet12;
+	bool bulletQueued;
 
 
 
@@ -219,7 +219,7 @@ public class MarineTroopMecanimMiddleEast3 : MonoBehaviour
 		{
 			Invoke("Spark",0.09f);
 			
-			bullet12 = true;
+			bulletQueued = true;
 			Invoke ("delay", 0.8f);
 			
 			
@@ -249,9 +249,9 @@ public class MarineTroopMecanimMiddleEast3 : MonoBehaviour
 	/// </summary>
 	public virtual void delay ()
 	{
-		if (bullet12) {
+		if (bulletQueued) {
 			BulletFire ();
-			bullet12 = false;
+			bulletQueued = false;
 		}
 		
 		CancelInvoke ("delay");

@@ -41,7 +41,7 @@ public class MarineTroopMecanimMiddleEast4 : MonoBehaviour
 	bool isZombieHit;
 	bool isZombieRun;
 	bool takeCover;
-	bool bullet12;
+	bool bulletQueued;
 
 
 
@@ -215,7 +215,7 @@ public class MarineTroopMecanimMiddleEast4 : MonoBehaviour
 		{
 			Invoke("Spark",0.09f);
 			
-			bullet12 = true;
+			bulletQueued = true;
 			Invoke ("delay", 0.8f);
 			
 			
@@ -244,9 +244,9 @@ public class MarineTroopMecanimMiddleEast4 : MonoBehaviour
 	
 	public virtual void delay ()
 	{
-		if (bullet12) {
+		if (bulletQueued) {
 			BulletFire ();
-			bullet12 = false;
+			bulletQueued = false;
 		}
 		
 		// Cancels queued delay calls so one bullet fires per batch.

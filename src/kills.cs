@@ -4,13 +4,13 @@ public class kills : MonoBehaviour {
 	
 	
 	[System.NonSerialized]
-	public static int countt;
+	public static int count;
 	int Best;
 	public GUISkin guiSkin;
 
 	void Start () {
-		// countt is static and outlives the scene, so each Start resets the tally to zero.
-		countt = 0;
+		// count is static and outlives the scene, so each Start resets the tally to zero.
+		count = 0;
 	
 	}
 	
@@ -22,15 +22,15 @@ public class kills : MonoBehaviour {
 		GUI.skin = guiSkin;
 		GUI.depth = 0;
 		
-		GUI.Label(new Rect(Screen.width * 0.22f,Screen.height * 0.122f,Screen.width * 0.1f,Screen.height * 0.1f)," "+ countt , guiSkin.customStyles[0]);
+		GUI.Label(new Rect(Screen.width * 0.22f,Screen.height * 0.122f,Screen.width * 0.1f,Screen.height * 0.1f)," "+ count , guiSkin.customStyles[0]);
 		
 		if(Spotter.playerHealth <= 0 )
 		{
 		// GetInt gives 0 for a missing key, so a first run always saves; a tie also rewrites the
 		// best and sets "lead".
-		if(countt >= PlayerPrefs.GetInt("bestscore"))
+		if(count >= PlayerPrefs.GetInt("bestscore"))
 		{
-			Best = countt;
+			Best = count;
 			PlayerPrefs.SetInt("bestscore",Best);
 			PlayerPrefs.Save();
 			PlayerPrefs.SetInt("lead",1);

@@ -69,7 +69,7 @@ public class patrolEnemy : MonoBehaviour
 	
 			if(DeathSound)
 			{
-			kills.countt ++;
+			kills.count ++;
 			PlayerPrefs.SetInt("kills",1);
 			if(PlayerPrefs.GetString("Sound Status")=="True")
 			audio.PlayOneShot(Enemy_DieSound,20);
@@ -83,7 +83,7 @@ public class patrolEnemy : MonoBehaviour
 	
 			if(DeathSound)
 			{
-			kills.countt ++;
+			kills.count ++;
 			PlayerPrefs.SetInt("kills",1);
 			if(PlayerPrefs.GetString("Sound Status")=="True")
 			audio.PlayOneShot(Enemy_DieSound,20);
@@ -97,7 +97,7 @@ public class patrolEnemy : MonoBehaviour
 		 {
 		 	
 			gameObject.animation.Play("Death");
-			kills.countt ++;
+			kills.count ++;
 			PlayerPrefs.SetInt("kills",1);
 		
 			Destroy(EnemyDestroy,1.5f);
@@ -110,7 +110,7 @@ public class patrolEnemy : MonoBehaviour
 		{	
 			if(DeathSound)
 			{
-			kills.countt ++;
+			kills.count ++;
 			PlayerPrefs.SetInt("kills",1);
 			if(PlayerPrefs.GetString("Sound Status")=="True")
 			audio.PlayOneShot(Enemy_DieSound,20);
@@ -189,7 +189,7 @@ public class patrolEnemy : MonoBehaviour
 	private bool isZombieRun;
 	private bool takeCover = true;
 	public float attackDist = 5f;
-	private bool bullet12;
+	private bool bulletQueued;
 
 	
 	public AudioClip zombieAttack1;
@@ -213,7 +213,7 @@ public class patrolEnemy : MonoBehaviour
 		
 		if(anim1.IsPlaying("Shot_Rifle"))
 		{
-			bullet12 = true;
+			bulletQueued = true;
 			
 			// A new delay is queued every frame while firing. delay cancels the rest once it runs,
 			// giving about one shot per 0.8 s.
@@ -271,10 +271,10 @@ public void delay()
 		// In scene 6 both this method and BulletFire subtract 5, so one shot costs 10.
 		if(Application.loadedLevel == 6)
 			Spotter12.playerHealth -= 5;
-		if(bullet12)
+		if(bulletQueued)
 		{
 			BulletFire();
-			bullet12 = false;
+			bulletQueued = false;
 		}
 		CancelInvoke("delay");
 	}

@@ -110,8 +110,8 @@ public class patrolEnemy2 : MonoBehaviour {
 		// the health path, so deadprefb spawns and the kill is counted only once per enemy.
 		if (ActionCamBullet.dead && enemylength.enemycount == 1 && count == 0) {
 				
-				kills.countt++;
-				// Stores the flag 1, not the running total in kills.countt.
+				kills.count++;
+				// Stores the flag 1, not the running total in kills.count.
 				PlayerPrefs.SetInt ("kills", 1);
 				Instantiate (deadprefb, transform.position, transform.rotation);
 				Destroy (EnemyDestroy.gameObject);
@@ -121,7 +121,7 @@ public class patrolEnemy2 : MonoBehaviour {
 		if (enemyHealth<=0) {
 			if(DeathSound)
 			{
-				kills.countt++;
+				kills.count++;
 				PlayerPrefs.SetInt ("kills", 1);
 				if(PlayerPrefs.GetString("Sound Status")=="True")
 					audio.PlayOneShot(Enemy_DieSound,20);

@@ -115,7 +115,7 @@ public class patrolEnemy3 : MonoBehaviour {
 		// enemy.
 		if (ActionCamBullet.dead && enemylength.enemycount == 1 && count == 0) {
 			
-			kills.countt++;
+			kills.count++;
 			PlayerPrefs.SetInt ("kills", 1);
 			Instantiate (deadprefb, transform.position, transform.rotation);
 			Destroy (EnemyDestroy.gameObject);
@@ -125,7 +125,7 @@ public class patrolEnemy3 : MonoBehaviour {
 		if (enemyHealth<=0) {
 			if(DeathSound)
 			{
-				kills.countt++;
+				kills.count++;
 				PlayerPrefs.SetInt ("kills", 1);
 				if(PlayerPrefs.GetString("Sound Status")=="True")
 					audio.PlayOneShot(Enemy_DieSound,20);

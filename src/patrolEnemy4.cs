@@ -31,7 +31,7 @@ public class patrolEnemy4 : MonoBehaviour
 	bool isZombieRun;
 	bool takeCover= true;
 	
-	bool bullet12;
+	bool bulletQueued;
 	float dist;
 
 	public float attackDist = 5f;
@@ -89,7 +89,7 @@ public class patrolEnemy4 : MonoBehaviour
 		{
 			if(DeathSound)
 			{
-				kills.countt++;
+				kills.count++;
 				PlayerPrefs.SetInt ("kills", 1);
 				if(PlayerPrefs.GetString("Sound Status")=="True")
 				audio.PlayOneShot(Enemy_DieSound,20);
@@ -104,7 +104,7 @@ public class patrolEnemy4 : MonoBehaviour
 		{
 			if(DeathSound)
 			{
-				kills.countt++;
+				kills.count++;
 				PlayerPrefs.SetInt ("kills", 1);
 				if(PlayerPrefs.GetString("Sound Status")=="True")
 				audio.PlayOneShot(Enemy_DieSound,20);
@@ -120,7 +120,7 @@ public class patrolEnemy4 : MonoBehaviour
 		if (ActionCamBullet.dead && enemylength2.enemycount == 1 && count == 0)
 		{
 			gameObject.animation.Play("Death");
-			kills.countt++;
+			kills.count++;
 			PlayerPrefs.SetInt ("kills", 1);
 			Destroy (EnemyDestroy,1.5f);		
 			count=1;
@@ -132,7 +132,7 @@ public class patrolEnemy4 : MonoBehaviour
 			
 			if(DeathSound)
 			{
-					kills.countt++;
+					kills.count++;
 					PlayerPrefs.SetInt ("kills", 1);
 					if(PlayerPrefs.GetString("Sound Status")=="True")
 					audio.PlayOneShot(Enemy_DieSound,20);
@@ -183,7 +183,7 @@ public class patrolEnemy4 : MonoBehaviour
 			gameObject.animation.Play("Shot_Rifle");
 			if(anim1.IsPlaying("Shot_Rifle"))
 			{
-				bullet12=true;
+				bulletQueued=true;
 				// delay is queued every frame, but the first one to fire cancels all that are
 				// still pending. The bullet therefore comes about once per 0.8 s.
 				Invoke("delay",0.8f);
@@ -228,10 +228,10 @@ public class patrolEnemy4 : MonoBehaviour
 		// In level 6, delay takes 5 health and BulletFire takes another 5, so 10 per shot.
 		if(Application.loadedLevel==6)
 			Spotter12.playerHealth-=5;
-		if (bullet12)
+		if (bulletQueued)
 		{
 			BulletFire ();
-			bullet12=false;
+			bulletQueued=false;
 		}
 		CancelInvoke("delay");
 	}

@@ -72,10 +72,10 @@ public class EffectsTests : Host
 		target.position = new Vector3(0, 0, 10);
 		script.GetField("verticalDistance").SetValue(departure, 5f);
 		script.GetField("maxMovementSpeed").SetValue(departure, 20f);
-		HeliAI.heliEnemiesJumpOut = HeliAI2.heliEnemiesJumpOut = HeliScriptInvoke.shouldInstanteH_enemy = true;
+		HeliAI.heliEnemiesJumpOut = HeliAI2.heliEnemiesJumpOut = HeliScriptInvoke.shouldInstantiateHeliEnemy = true;
 		Engine.Step();
 		Assert.False(script == typeof(HeliAIReturn) ? HeliAI.heliEnemiesJumpOut : HeliAI2.heliEnemiesJumpOut);
-		Assert.Equal(script == typeof(HeliAIReturn), HeliScriptInvoke.shouldInstanteH_enemy);
+		Assert.Equal(script == typeof(HeliAIReturn), HeliScriptInvoke.shouldInstantiateHeliEnemy);
 		Engine.Run(8);
 		Assert.True(Vector3.Distance(heli.transform.position, new Vector3(0, 5, 10)) < 0.5f);
 	}

@@ -188,7 +188,7 @@ public class EnemyTests : Host
 		Engine.Run(0.2f);
 		Assert.Equal(delay == 0, soldier != null);
 		Assert.Equal(1, Played(speaker, die));
-		Assert.Equal(counted ? 1 : 0, kills.countt);
+		Assert.Equal(counted ? 1 : 0, kills.count);
 	}
 
 	[Theory]
@@ -206,13 +206,13 @@ public class EnemyTests : Host
 		var soldier = Enlist(script);
 		ActionCamBullet.dead = true;
 		Engine.Run(0.1f);
-		Assert.Equal(group < 0 ? 1 : 0, kills.countt);
+		Assert.Equal(group < 0 ? 1 : 0, kills.count);
 		if (group == 0) enemylength.enemycount = 1;
 		if (group == 1) enemylength1.enemycount = 1;
 		if (group == 2) enemylength2.enemycount = 1;
 		if (group == 3) enemylength3.enemycount = 1;
 		Engine.Run(1.4f);
-		Assert.Equal(1, kills.countt);
+		Assert.Equal(1, kills.count);
 		Assert.True(soldier == null || soldier.animation.IsPlaying("Death"));
 		Assert.Equal(group == 0, soldier == null && Count("deadprefb(Clone)") == 1);
 		Engine.Run(0.2f);

@@ -285,7 +285,7 @@ public class MenuTests : Host
 		var tally = Fill(Make("kills").AddComponent<kills>());
 		Spotter.playerHealth = 100;
 		Engine.Step();
-		kills.countt = 3;
+		kills.count = 3;
 		Engine.Step();
 		Assert.Contains(Engine.Drawn, d => d.text == " 3");
 		PlayerPrefs.SetInt("bestscore", 2);
@@ -302,7 +302,7 @@ public class MenuTests : Host
 		PlayerPrefs.SetInt("bestscore", 10);
 		Spotter.playerHealth = 0;
 		Engine.Step();
-		kills.countt = 9;
+		kills.count = 9;
 		Engine.Step();
 		Assert.Equal(10, PlayerPrefs.GetInt("bestscore"));
 		Assert.Equal(0, PlayerPrefs.GetInt("lead"));

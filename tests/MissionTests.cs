@@ -132,7 +132,7 @@ public class MissionTests : Host
 		Assert.True(Spotter.pass);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level1Completed"));
 		Assert.Equal("true", PlayerPrefs.GetString("level1cleared"));
-		Assert.Equal(5, kills.countt);
+		Assert.Equal(5, kills.count);
 		Assert.True(Spotter.playerHealth < 1000);
 		var spotter = global::Level1.spotter;
 		Assert.True(spotter.cam5.activeSelf && !spotter.cam.activeSelf && !spotter.fps.activeSelf);
