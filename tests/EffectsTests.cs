@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14 to 18: helicopter, voice lines, sniper mode triggers, gun sway and the damage relay.</summary>
+/// <summary>Helicopter, voice lines, sniper mode triggers, gun sway and the damage relay.</summary>
 public class EffectsTests : Host
 {
 	[Theory]

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 12 and 13: the soldiers' approach, cover, attack and death, and the patrols.</summary>
+/// <summary>The soldiers' approach, cover, attack and death, and the patrols.</summary>
 public class EnemyTests : Host
 {
 	/// <summary>A soldier of that script 10 units past its point, with the "Player" and "Eny" it may aim at 10 units to either side.</summary>

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 7: splash, level selection, loading, pause, game over, kills and night vision.</summary>
+/// <summary>Splash, level selection, loading, pause, game over, kills and night vision.</summary>
 public class MenuTests : Host
 {
 	[Fact]

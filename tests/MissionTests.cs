@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8 to 11: the level 1, 2, 3 and 5 missions, played on the stand-in.</summary>
+/// <summary>The level 1, 2, 3 and 5 missions, played on the stand-in.</summary>
 public class MissionTests : Host
 {
 	/// <summary>A built mission: its companion, the attackers its stops enable in order, and its health.</summary>
