@@ -194,7 +194,7 @@ public class EnemyGernade : MonoBehaviour {
 	  		var dir = GameObject.FindWithTag("Player").transform.position - clone.transform.position;
 			clone.GetComponent<Rigidbody>().AddForce(dir*bulletSpeed);
 			// A grenade that hits nothing still disappears after 2 seconds.
-			Destroy(clone.gameObject, 2);
+			Destroy(clone, 2);
 			resetFlag();
 			Invoke("setFlag", 2);
 		}

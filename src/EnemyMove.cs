@@ -274,7 +274,7 @@ public class EnemyMove : MonoBehaviour
 		// dir is not normalized, so force grows with distance: 10 units away with bulletSpeed 50
 		// gives 500.
 		bullets.rigidbody.AddForce(dir * bulletSpeed);
-		Destroy(bullets.gameObject, 2f);
+		Destroy(bullets, 2f);
 	}
 	public void ZombieHitPlayer()
 	{

@@ -210,7 +210,7 @@ CancelInvoke("delay");
 			bullets.rigidbody.AddForce(direction * bulletSpeed); 
 			
 		// Removed after 2 s whether or not it hit anything.
-		Destroy(bullets.gameObject, 2);
+		Destroy(bullets, 2);
 	}
 	
 	public virtual void ZombieHitPlayer() {

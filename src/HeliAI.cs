@@ -19,7 +19,7 @@ public static bool heliEnemiesJumpOut  ;
 	// Use this for initialization
 	public virtual void Start () {
 		// Rope stays hidden until the helicopter is within the distance threshold.
-		rope.gameObject.SetActive(false);
+		rope.SetActive(false);
 		heliArrival = true;
 		// Departure is flagged at 10 s, and jump-out only at 11 s.
 		Invoke("EnemiesJumpOut",11.0f );
@@ -39,7 +39,7 @@ public static bool heliEnemiesJumpOut  ;
                 		                          distFromTarget.normalized * maxMovementSpeed * Time.deltaTime);
     print(Vector3.Distance(target.position,gameObject.transform.position));
 if(Vector3.Distance(target.position - new Vector3(0, verticalDistance, 0),gameObject.transform.position)<0.007f)
-		 	rope.gameObject.SetActive(true);
+		 	rope.SetActive(true);
 }
 	
 	

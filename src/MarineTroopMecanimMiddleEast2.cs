@@ -281,7 +281,7 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 		// Force grows with distance: a target 10 units away with bulletSpeed 50 gets a force of
 		// magnitude 500.
 		bulletClone.rigidbody.AddForce (Direction *bulletSpeed);
-		Destroy (bulletClone.gameObject, 2f);
+		Destroy (bulletClone, 2f);
 	}
 	
 	

@@ -271,7 +271,7 @@ public class MarineTroopMecanimMiddleEast3 : MonoBehaviour
 		
 		
 		bulletClone.rigidbody.AddForce (Direction *bulletSpeed);
-		Destroy (bulletClone.gameObject, 2f);
+		Destroy (bulletClone, 2f);
 	}
 	
 	

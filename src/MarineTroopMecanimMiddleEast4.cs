@@ -267,7 +267,7 @@ public class MarineTroopMecanimMiddleEast4 : MonoBehaviour
 		// Force is proportional to distance, not normalized: 10 units with bulletSpeed 50 gives
 		// 500.
 		bulletClone.rigidbody.AddForce (Direction *bulletSpeed);
-		Destroy (bulletClone.gameObject, 2f);
+		Destroy (bulletClone, 2f);
 	}
 	
 	

@@ -288,7 +288,7 @@ public void delay()
 		// The direction is not normalised, so force grows with distance. At 10 m with bulletSpeed
 		// 50 the force is 500.
 		bullets.rigidbody.AddForce(bulletDirection*bulletSpeed);
-		Destroy(bullets.gameObject,2f);
+		Destroy(bullets,2f);
 	}
 
 	public void ZombieHitPlayer()

@@ -114,7 +114,7 @@ public class patrolEnemy2 : MonoBehaviour {
 				// Stores the flag 1, not the running total in kills.count.
 				PlayerPrefs.SetInt ("kills", 1);
 				Instantiate (deadprefb, transform.position, transform.rotation);
-				Destroy (EnemyDestroy.gameObject);
+				Destroy (EnemyDestroy);
 				count = 1;	
 		}
 

@@ -104,7 +104,7 @@ public class patrolEnemy3 : MonoBehaviour {
 				spot.SetActive(true);
 				// Destroy takes effect at the end of the frame, so the rest of this Update still
 				// runs.
-				Destroy(helit.gameObject);
+				Destroy(helit);
 				Destroy(gameObject);
 			}
 		}
@@ -118,7 +118,7 @@ public class patrolEnemy3 : MonoBehaviour {
 			kills.count++;
 			PlayerPrefs.SetInt ("kills", 1);
 			Instantiate (deadprefb, transform.position, transform.rotation);
-			Destroy (EnemyDestroy.gameObject);
+			Destroy (EnemyDestroy);
 			count = 1;	
 		}
 		

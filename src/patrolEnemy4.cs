@@ -249,7 +249,7 @@ public class patrolEnemy4 : MonoBehaviour
 		Vector3 forwardVelocity =  GameObject.FindWithTag("Eny").transform.position-bulletObject.transform.position;
 		bulletObject.rigidbody.AddForce(forwardVelocity*bulletSpeed);
 
-		Destroy(bulletObject.gameObject, 2f);
+		Destroy(bulletObject, 2f);
 	}
 
 	public void ZombieHitPlayer()

@@ -71,7 +71,6 @@ namespace UnityEngine
 			if (inScene) Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfValue; } }
 		public bool activeInHierarchy { get { return activeSelfValue; } }
 		public bool active { get { return activeSelfValue; } set { activeSelfValue = value; } }
