@@ -30,7 +30,7 @@ public class MenuTests : Host
 
 	levelslection Menu()
 	{
-		Engine.RegisterLevel(3, "LEVEL1FINAL", () => { });
+		Engine.RegisterLevel(Level1.Index, "LEVEL1FINAL", () => { });
 		var menu = Make("menu");
 		menu.AddComponent<AudioSource>();
 		var script = Fill(menu.AddComponent<levelslection>());
@@ -50,7 +50,7 @@ public class MenuTests : Host
 		Click(Skin.customStyles[9]);
 		Engine.Step();
 		Assert.Equal(0, PlayerPrefs.GetInt("LoadFromLevelSelection"));
-		Assert.Equal(3, Application.loadedLevel);
+		Assert.Equal(Level1.Index, Application.loadedLevel);
 	}
 
 	[Theory]
@@ -125,10 +125,10 @@ public class MenuTests : Host
 	[Fact]
 	public void TheLoadingScreenLoadsLevel1AndLogsWhenDone()
 	{
-		Engine.RegisterLevel(3, "LEVEL1FINAL", () => { });
+		Engine.RegisterLevel(Level1.Index, "LEVEL1FINAL", () => { });
 		Make("loading").AddComponent<loadingscene>();
 		Engine.Step();
-		Assert.Equal(3, Application.loadedLevel);
+		Assert.Equal(Level1.Index, Application.loadedLevel);
 		Assert.Contains("Loading complete", Engine.Log);
 	}
 

@@ -35,8 +35,8 @@ public class MissionTests : Host
 
 	static Mission Level1()
 	{
-		Engine.RegisterLevel(3, "LEVEL1FINAL", global::Level1.Build);
-		Engine.LoadLevel(3);
+		Engine.RegisterLevel(global::Level1.Index, "LEVEL1FINAL", global::Level1.Build);
+		Engine.LoadLevel(global::Level1.Index);
 		var spotter = global::Level1.spotter;
 		return new Mission { companion = spotter, attackers = global::Level1.guards, bar = spotter.clockFG,
 			health = () => Spotter.playerHealth, setHealth = h => Spotter.playerHealth = h, gameOver = () => Spotter.isGameOver };
