@@ -175,8 +175,8 @@ public class Spotter12 : MonoBehaviour {
 		if (counter == 1 && target1_bool == true) {
 			// Scaling by deltaTime makes speed a rate in units per second. MoveTowards never
 			// passes the target.
-			float speed2 = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards (transform.position, target.position, speed2);
+			float step = speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards (transform.position, target.position, step);
 			gameObject.animation.Play ("Run_Forward_Aim");
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target.position - _me.position), Time.deltaTime * 9);
 			// Keeps only the yaw, so the soldier stays upright when turning toward a waypoint that
@@ -217,8 +217,8 @@ public class Spotter12 : MonoBehaviour {
 		}
 
 		if (counter == 2 && target2_bool == true) {
-			float speed2 = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards (transform.position, target2.position, speed2);
+			float step = speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards (transform.position, target2.position, step);
 			gameObject.animation.Play ("Run_Forward_Aim");
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target2.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
@@ -253,8 +253,8 @@ public class Spotter12 : MonoBehaviour {
 
 
 		if (counter == 3 && target3_bool == true) {
-			float speed2 = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards (transform.position, target3.position, speed2);
+			float step = speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards (transform.position, target3.position, step);
 			gameObject.animation.Play ("Run_Forward_Aim");
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target3.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
@@ -285,8 +285,8 @@ public class Spotter12 : MonoBehaviour {
 		}
 
 		if (counter == 4 && target4_bool == true) {
-			float speed2 = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards (transform.position, target4.position, speed2);
+			float step = speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards (transform.position, target4.position, step);
 			gameObject.animation.Play ("Run_Forward_Aim");
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target4.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
@@ -318,8 +318,8 @@ public class Spotter12 : MonoBehaviour {
 
 
 		if (counter == 5 && target5_bool == true) {
-			float speed2 = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards (transform.position, target5.position, speed2);
+			float step = speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards (transform.position, target5.position, step);
 			gameObject.animation.Play ("Run_Forward_Aim");
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target5.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
@@ -351,8 +351,8 @@ public class Spotter12 : MonoBehaviour {
 
 		
 		if (counter == 6 && target6_bool == true) {
-			float speed2 = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards (transform.position, target6.position, speed2);
+			float step = speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards (transform.position, target6.position, step);
 			gameObject.animation.Play ("Run_Forward_Aim");
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target6.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
@@ -384,8 +384,8 @@ public class Spotter12 : MonoBehaviour {
 
 
 		if (counter == 7 && target7_bool == true) {
-			float speed2 = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards (transform.position, target7.position, speed2);
+			float step = speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards (transform.position, target7.position, step);
 			gameObject.animation.Play ("Run_Forward_Aim");
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target7.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
@@ -416,8 +416,8 @@ public class Spotter12 : MonoBehaviour {
 		}
 
 		if (counter == 8 && target8_bool == true) {
-			float speed2 = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards (transform.position, target8.position, speed2);
+			float step = speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards (transform.position, target8.position, step);
 			gameObject.animation.Play ("Run_Forward_Aim");
 			_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (target8.position - _me.position), Time.deltaTime * 9);
 			_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0); 
