@@ -25,7 +25,7 @@ public static bool isEnemyHitDown     ;
  private bool isZombieHit              ;
  private bool isZombieRun              ;
  private bool takeCover                ;
- private bool bulletQueued                 ;
+ private bool bulletQueued             ;
  public float attackDist               ;
  public AudioClip zombieAttack1        ;
  public AudioClip zombieAttack2        ;

@@ -16,13 +16,13 @@ public class GameOverScript : MonoBehaviour {
 	bool saveGameOver;
 	// Use this for initialization
 	public virtual void Start () {
-	// Static flags outlive scene loads, so each one is reset here or the new scene would open
-	// already failed.
 	saveGameOver=true;
 	// Screen size is read once, so a later resolution or orientation change leaves the layout
 	// stale.
 	SW = Screen.width;
 	SH = Screen.height;
+	// Static flags outlive scene loads, so each one is reset here or the new scene would open
+	// already failed.
 	SniperScript.attack=false;
 	Time.timeScale = 1;
 	Spotter.isGameOver = false;

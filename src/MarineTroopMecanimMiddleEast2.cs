@@ -228,8 +228,8 @@ public class MarineTroopMecanimMiddleEast2 : MonoBehaviour
 			Invoke("Spark",0.09f);
 			
 			bulletQueued = true;
-			// bulletQueued lets only one bullet fire per 0.8 s delay even though Attack schedules it
-			// every frame.
+			// bulletQueued lets only one bullet fire per 0.8 s delay even though Attack schedules
+			// it every frame.
 			Invoke ("delay", 0.8f);
 			
 			
